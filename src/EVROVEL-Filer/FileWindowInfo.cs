@@ -1238,9 +1238,9 @@ namespace FilerApp
                 default:
                     num4 = this.findFiles.Count + this.isSubDir;
                     str2 = this.findFilesPath;
-                    if (!this.findFilesPath.EndsWith("\\"))
+                    if (!this.findFilesPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                     {
-                        str2 = str2 + @"\";
+                        str2 = str2 + Path.DirectorySeparatorChar;
                     }
                     isMarkDraw = false;
                     break;
@@ -2304,7 +2304,7 @@ namespace FilerApp
                 else
                 {
                     int num = 0;
-                    if (!Path.EndsWith("\\"))
+                    if (!Path.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
                     {
                         num = 1;
                     }
@@ -2838,7 +2838,7 @@ namespace FilerApp
 
         private bool makeDir(string name)
         {
-            string dir = this.currentPath + @"\" + name;
+            string dir = this.currentPath + Path.DirectorySeparatorChar + name;
             if (!pathCheck((Form) this.pictBox.Parent, this.currentPath, name))
             {
                 return false;
@@ -2998,7 +2998,7 @@ namespace FilerApp
             if (text.ShowDialog(this.pictBox.Parent) == DialogResult.OK)
             {
                 newName = text.getResult();
-                string str = this.currentPath + @"\" + newName;
+                string str = this.currentPath + Path.DirectorySeparatorChar + newName;
                 if (!pathCheck((Form) this.pictBox.Parent, this.currentPath, newName))
                 {
                     flag = false;
@@ -3130,7 +3130,7 @@ namespace FilerApp
             }
             folder.Dispose();
             selItems.Clear();
-            if ((this.getResponseTime() > this.iSet.TH_NoRefreshAfterCopy) && (String.IsNullOrEmpty(tDir) || (tDir.TrimEnd(new char[] { '\\' }) != this.currentPath.TrimEnd(new char[] { '\\' }))))
+            if ((this.getResponseTime() > this.iSet.TH_NoRefreshAfterCopy) && (String.IsNullOrEmpty(tDir) || (tDir.TrimEnd(new char[] { Path.DirectorySeparatorChar }) != this.currentPath.TrimEnd(new char[] { Path.DirectorySeparatorChar }))))
             {
                 return result;
             }
@@ -3315,7 +3315,7 @@ namespace FilerApp
                 tDir = new DirectoryInfo(folder.result()).FullName;
                 if (tDir.EndsWith(":"))
                 {
-                    tDir = tDir + @"\";
+                    tDir = tDir + Path.DirectorySeparatorChar;
                 }
                 if (tDir == new DirectoryInfo(this.currentPath).FullName)
                 {
@@ -3696,11 +3696,11 @@ namespace FilerApp
                     }
                     if (toDirs != null)
                     {
-                        toDirs.Add(new DirectoryInfo(tDir + @"\" + info.Name));
+                        toDirs.Add(new DirectoryInfo(tDir + Path.DirectorySeparatorChar + info.Name));
                     }
                     if (tDir != null)
                     {
-                        flag = this.correctSelectedItemsCore(info.FullName, tDir + @"\" + info.Name, fromFiles, fromDirs, toFiles, toDirs);
+                        flag = this.correctSelectedItemsCore(info.FullName, tDir + Path.DirectorySeparatorChar + info.Name, fromFiles, fromDirs, toFiles, toDirs);
                     }
                     else
                     {
@@ -3715,7 +3715,7 @@ namespace FilerApp
                     }
                     if (toFiles != null)
                     {
-                        toFiles.Add(new FileInfo(tDir + @"\" + info.Name));
+                        toFiles.Add(new FileInfo(tDir + Path.DirectorySeparatorChar + info.Name));
                     }
                 }
                 if (!flag)
@@ -3741,7 +3741,7 @@ namespace FilerApp
                 }
                 if (toFiles != null)
                 {
-                    toFiles.Add(new FileInfo(tDir + @"\" + info2.Name));
+                    toFiles.Add(new FileInfo(tDir + Path.DirectorySeparatorChar + info2.Name));
                 }
             }
             foreach (DirectoryInfo info3 in info.GetDirectories())
@@ -3756,11 +3756,11 @@ namespace FilerApp
                 }
                 if (toDirs != null)
                 {
-                    toDirs.Add(new DirectoryInfo(tDir + @"\" + info3.Name));
+                    toDirs.Add(new DirectoryInfo(tDir + Path.DirectorySeparatorChar + info3.Name));
                 }
                 if (tDir != null)
                 {
-                    this.correctSelectedItemsCore(info3.FullName, tDir + @"\" + info3.Name, fromFiles, fromDirs, toFiles, toDirs);
+                    this.correctSelectedItemsCore(info3.FullName, tDir + Path.DirectorySeparatorChar + info3.Name, fromFiles, fromDirs, toFiles, toDirs);
                 }
                 else
                 {
@@ -3783,7 +3783,7 @@ namespace FilerApp
                 Form_MsgBox.Show(owner, "このファイル名は使えません" + Environment.NewLine + name, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return false;
             }
-            string str = dir + @"\" + name;
+            string str = dir + Path.DirectorySeparatorChar + name;
             try
             {
                 Path.GetFullPath(str);
@@ -3826,7 +3826,7 @@ namespace FilerApp
             {
                 for (num2 = 0; num2 < 100; num2++)
                 {
-                    if (!Directory.Exists(((directoryName + @"\" + str3) + "(" + num2.ToString() + ")") + extension))
+                    if (!Directory.Exists(((directoryName + Path.DirectorySeparatorChar + str3) + "(" + num2.ToString() + ")") + extension))
                     {
                         break;
                     }
@@ -3836,7 +3836,7 @@ namespace FilerApp
             {
                 for (num2 = 0; num2 < 100; num2++)
                 {
-                    if (!File.Exists(((directoryName + @"\" + str3) + "(" + num2.ToString() + ")") + extension))
+                    if (!File.Exists(((directoryName + Path.DirectorySeparatorChar + str3) + "(" + num2.ToString() + ")") + extension))
                     {
                         break;
                     }
@@ -3844,7 +3844,7 @@ namespace FilerApp
             }
             if (num2 != 100)
             {
-                return (((directoryName + @"\" + str3) + "(" + num2.ToString() + ")") + extension);
+                return (((directoryName + Path.DirectorySeparatorChar + str3) + "(" + num2.ToString() + ")") + extension);
             }
             return tgt.FullName;
         }
@@ -3859,10 +3859,10 @@ namespace FilerApp
                 info = new DirectoryInfo(path);
                 while (!info.Exists)
                 {
-                    path = path.Substring(0, path.LastIndexOf('\\'));
-                    if (path.IndexOf('\\', 2) == -1)
+                    path = path.Substring(0, path.LastIndexOf(Path.DirectorySeparatorChar));
+                    if (path.IndexOf(Path.DirectorySeparatorChar, 2) == -1)
                     {
-                        path = path + @"\";
+                        path = path + Path.DirectorySeparatorChar;
                         info = new DirectoryInfo(path);
                         if (info.Exists)
                         {
@@ -3964,7 +3964,7 @@ namespace FilerApp
                 }
                 else
                 {
-                    str = this.iSet.TempDataPath + @"\" + this.arcItems[this.cursorPos - this.isSubDir].body + this.arcItems[this.cursorPos - this.isSubDir].ext;
+                    str = this.iSet.TempDataPath + Path.DirectorySeparatorChar + this.arcItems[this.cursorPos - this.isSubDir].body + this.arcItems[this.cursorPos - this.isSubDir].ext;
                 }
                 funcs.Close();
             }
@@ -4580,7 +4580,7 @@ namespace FilerApp
                     {
                         StringBuilder builder = new StringBuilder();
                         int length = this.currentPath.Length;
-                        if (!this.currentPath.EndsWith(@"\"))
+                        if (!this.currentPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                         {
                             length++;
                         }

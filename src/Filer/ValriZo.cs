@@ -203,7 +203,7 @@ namespace FilerApp
 
             if(tmpStr.EndsWith(":"))
             {
-                pathStr = tmpStr + @"\";
+                pathStr = tmpStr + Path.DirectorySeparatorChar;
             }
         }
 

@@ -3,7 +3,7 @@ using SCA = SharpCompress.Archives;
 
 namespace FilerApp {
 
-  public class arcInfo {
+  public class ArcItem {
     public const int ARC_Default = 1;
     public const int ARC_SharpCompress = 2;
 
@@ -19,7 +19,7 @@ namespace FilerApp {
     public string body;
     public string ext;
 
-    public arcInfo(SCA.IArchiveEntry org) {
+    public ArcItem(SCA.IArchiveEntry org) {
       arcType = ARC_SharpCompress;
       key = org.Key;
       size = org.Size; time = org.LastModifiedTime;
@@ -29,7 +29,7 @@ namespace FilerApp {
       getFileNameBody(org.Key, isDir, out path, out body, out ext);
     }
 
-    public arcInfo(System.IO.Compression.ZipArchiveEntry org) {
+    public ArcItem(System.IO.Compression.ZipArchiveEntry org) {
       arcType = ARC_Default;
 
       key = org.FullName;
