@@ -155,7 +155,8 @@ namespace FilerApp
 				}
 				showProgress(fromFiles[i].FullName, total);
 				try {
-					string target = resolveTarget(toFiles[i].FullName, fromFiles[i].LastWriteTime);
+					DateTime srcTime = File.GetLastWriteTime(fromFiles[i].FullName);
+					string target = resolveTarget(toFiles[i].FullName, srcTime);
 					if (target == null) {
 						continue;
 					}
@@ -166,7 +167,7 @@ namespace FilerApp
 						File.Move(fromFiles[i].FullName, target);
 					} else {
 						File.Copy(fromFiles[i].FullName, target, true);
-						File.SetLastWriteTime(target, fromFiles[i].LastWriteTime);
+						File.SetLastWriteTime(target, srcTime);
 						if (isMove) {
 							File.SetAttributes(fromFiles[i].FullName, FileAttributes.Normal);
 							File.Delete(fromFiles[i].FullName);

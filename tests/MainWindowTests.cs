@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -15,19 +16,26 @@ namespace FilerApp.Tests
             Directory.CreateDirectory(Path.Combine(dir, "sub"));
             Ui.MakeFile(dir, "b.txt");
             Ui.MakeFile(dir, "a.dat");
-            Ui.Run(() =>
+            string[] shown = Ui.RunProgram(new[] { dir }, () =>
             {
-                MainForm main = Ui.StartMain(dir);
+                MainForm main = InternalSetting.instance.baseWin;
                 FileWindowInfo fw = Ui.FileWin(main);
-                Assert.Equal(dir, fw.getCurrentFolder());
-                string[] names = fw.getAllFileName().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
-                Assert.Equal(new[] { "sub", "a.dat", "b.txt" }, names.Skip(1));
-                Assert.NotEmpty(main.Controls.OfType<DriveButton>());
-                Assert.NotNull(Ui.Get<PictureBox>(main, "pictBox").Image);
-                Assert.StartsWith("..", Ui.Get<Label>(main, "label_Info").Text);
-                Assert.Contains("全 3 項目", Ui.Get<Label>(main, "label_State").Text);
-                main.Close();
+                return new[]
+                {
+                    fw.getCurrentFolder(),
+                    fw.getAllFileName(),
+                    main.Controls.OfType<DriveButton>().Count().ToString(),
+                    (Ui.Get<PictureBox>(main, "pictBox").Image != null).ToString(),
+                    Ui.Get<Label>(main, "label_Info").Text,
+                    Ui.Get<Label>(main, "label_State").Text,
+                };
             });
+            Assert.Equal(dir, shown[0]);
+            Assert.Equal(new[] { "sub", "a.dat", "b.txt" }, shown[1].Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Skip(1));
+            Assert.NotEqual("0", shown[2]);
+            Assert.Equal("True", shown[3]);
+            Assert.StartsWith("..", shown[4]);
+            Assert.Contains("全 3 項目", shown[5]);
         }
 
         [Fact]
@@ -41,14 +49,14 @@ namespace FilerApp.Tests
                 MainForm main = Ui.StartMain(dir);
                 FileWindowInfo fw = Ui.FileWin(main);
                 // wrap-around: Up at ".." goes to the last item
-                main.processKey(Keys.Up);
+                Ui.Key(main, Keys.Up);
                 Assert.Equal("a.txt", Ui.CursorName(fw));
-                main.processKey(Keys.Up);
+                Ui.Key(main, Keys.Up);
                 Assert.Equal("sub", Ui.CursorName(fw));
-                main.processKey(Keys.Enter);
+                Ui.Key(main, Keys.Enter);
                 Assert.Equal(Path.Combine(dir, "sub"), fw.getCurrentFolder());
                 Assert.Equal("..", Ui.CursorName(fw));
-                main.processKey(Keys.Enter);
+                Ui.Key(main, Keys.Enter);
                 Assert.Equal(dir, fw.getCurrentFolder());
                 Assert.Equal("sub", Ui.CursorName(fw));
                 main.Close();
@@ -56,16 +64,25 @@ namespace FilerApp.Tests
         }
 
         [Fact]
-        public void MakeDirCreatesTheFolderInsideTheCurrentOne()
+        public void ResizeLaysTheListOutAgain()
         {
             string dir = Ui.NewDir();
+            for (int i = 0; i < 60; i++)
+            {
+                Ui.MakeFile(dir, "f" + i.ToString("D2") + ".txt");
+            }
             Ui.Run(() =>
             {
                 MainForm main = Ui.StartMain(dir);
-                Ui.Expect<Form_MsgBoxText>(f => { Ui.Get<TextBox>(f, "txt_Input").Text = "new"; Ui.Click(f, "btn_OK"); });
-                Ui.FileWin(main).showMakeDirDialog();
-                Assert.True(Directory.Exists(Path.Combine(dir, "new")));
-                Assert.Equal("new", Ui.CursorName(Ui.FileWin(main)));
+                PictureBox pict = Ui.Get<PictureBox>(main, "pictBox");
+                main.ClientSize = new Size(500, 300);
+                Application.DoEvents();
+                Size small = pict.Size;
+                Assert.True(pict.Image.Width >= small.Width && pict.Image.Height >= small.Height);
+                main.ClientSize = new Size(900, 600);
+                Application.DoEvents();
+                Assert.True(pict.Width > small.Width && pict.Height > small.Height);
+                Assert.True(pict.Image.Width >= pict.Width && pict.Image.Height >= pict.Height);
                 main.Close();
             });
         }

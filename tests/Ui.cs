@@ -32,9 +32,14 @@ namespace FilerApp.Tests
             {
                 invoker = new Control();
                 invoker.CreateControl();
-                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-                timer.Tick += (s, e) => answerDialogs();
-                timer.Start();
+                // Mono does not enter a timer again while its Tick runs: an answer that opens
+                // another dialog is answered by the next timer
+                for (int i = 0; i < 3; i++)
+                {
+                    System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+                    timer.Tick += (s, e) => answerDialogs();
+                    timer.Start();
+                }
                 ready.Set();
                 Application.Run();
             });
@@ -135,7 +140,116 @@ namespace FilerApp.Tests
                     }
                 }
             }
-            act?.Invoke(target);
+            if (act != null)
+            {
+                try
+                {
+                    act(target);
+                }
+                catch (Exception e)
+                {
+                    lock (answers)
+                    {
+                        unexpected.Add("answering " + target.GetType().Name + ": " + e);
+                    }
+                    target.DialogResult = DialogResult.Cancel;
+                }
+            }
+        }
+
+        // Runs Program.Main as the runtime runs it, on its own UI thread; whileShown runs on that
+        // thread once the main window shows, then the window closes. ValriZo.exe becomes the entry assembly.
+        public static T RunProgram<T>(string[] args, Func<T> whileShown)
+        {
+            T result = default(T);
+            Thread t = new Thread(() =>
+            {
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    MainForm main = InternalSetting.instance.baseWin;
+                    if (main != null && main.Visible && main.InvokeRequired == false)
+                    {
+                        timer.Stop();
+                        result = whileShown();
+                        main.Close();
+                    }
+                };
+                timer.Start();
+                AppDomain.CurrentDomain.ExecuteAssembly(typeof(MainForm).Assembly.Location, args);
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            Assert.True(t.Join(TimeSpan.FromSeconds(60)), "the program did not end");
+            return result;
+        }
+
+        public static void EnsureEntryAssembly()
+        {
+            if (Assembly.GetEntryAssembly() == null)
+            {
+                RunProgram(new[] { NewDir() }, () => 0);
+            }
+        }
+
+        // The command line of a process started since, that holds every part; the process is ended
+        public static string WaitProcess(params string[] parts)
+        {
+            DateTime limit = DateTime.Now.AddSeconds(20);
+            while (DateTime.Now < limit)
+            {
+                foreach (string d in Directory.GetDirectories("/proc"))
+                {
+                    int pid;
+                    if (!int.TryParse(Path.GetFileName(d), out pid))
+                    {
+                        continue;
+                    }
+                    string cmd;
+                    try
+                    {
+                        cmd = File.ReadAllText(Path.Combine(d, "cmdline")).Replace('\0', ' ');
+                    }
+                    catch (Exception)
+                    {
+                        continue;
+                    }
+                    if (parts.All(p => cmd.Contains(p)))
+                    {
+                        try
+                        {
+                            System.Diagnostics.Process.GetProcessById(pid).Kill();
+                        }
+                        catch (Exception)
+                        {
+                        }
+                        return cmd;
+                    }
+                }
+                Application.DoEvents();
+                Thread.Sleep(100);
+            }
+            throw new Exception("no process with: " + string.Join(" ", parts));
+        }
+
+        // Waits for a file that another process writes
+        public static string WaitFile(string path)
+        {
+            DateTime limit = DateTime.Now.AddSeconds(20);
+            while (!File.Exists(path) || new FileInfo(path).Length == 0)
+            {
+                Assert.True(DateTime.Now < limit, "no file " + path);
+                Application.DoEvents();
+                Thread.Sleep(100);
+            }
+            return File.ReadAllText(path);
+        }
+
+        // Sends a key through the form's own key handling (ProcessCmdKey)
+        public static bool Key(Form f, Keys keys)
+        {
+            MethodInfo mi = typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic);
+            return (bool)mi.Invoke(f, new object[] { new Message(), keys });
         }
 
         // A private field of the object (controls of a form, etc.)
@@ -164,7 +278,7 @@ namespace FilerApp.Tests
             {
                 File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name));
             }
-            MainForm main = (MainForm)Program.createMainWindow(new[] { dir });
+            MainForm main = (MainForm)Program.createStartForm(new[] { dir });
             main.Show();
             Application.DoEvents();
             return main;
