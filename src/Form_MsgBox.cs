@@ -52,12 +52,13 @@ namespace FilerApp
 					break;
 			}
 			int top = Math.Max(label_Text.Bottom, pict_Icon.Bottom) + 16;
-			int left = Math.Max(label_Text.Right, 90 * results.Length) - 90 * results.Length + 12;
+			int step = btn_1.Width + 8;
+			int left = Math.Max(label_Text.Right, step * results.Length) - step * results.Length + 12;
 			for (int i = 0; i < btns.Length; i++) {
 				if (i < results.Length) {
 					btns[i].DialogResult = results[i];
 					btns[i].Text = getButtonText(results[i]);
-					btns[i].Location = new Point(left + 90 * i, top);
+					btns[i].Location = new Point(left + step * i, top);
 				} else {
 					btns[i].Visible = false;
 				}

@@ -103,9 +103,9 @@ namespace FilerApp
             int w = this.ClientSize.Width;
             int h = this.ClientSize.Height;
 
-            this.btn_Back.SetBounds(Def.LAY_MARGIN_WIN_X, Def.LAY_DRVBTN_Y, lineH * 2, lineH + Def.LAY_MARGIN_TXT_Y);
-            this.btn_Next.SetBounds(this.btn_Back.Right + Def.LAY_MARGIN_COMP, Def.LAY_DRVBTN_Y, lineH * 2, lineH + Def.LAY_MARGIN_TXT_Y);
-            this.btn_Setting.SetBounds(w - Def.LAY_MARGIN_WIN_X - lineH * 4, Def.LAY_DRVBTN_Y, lineH * 4, lineH + Def.LAY_MARGIN_TXT_Y);
+            this.btn_Back.SetBounds(Def.LAY_MARGIN_WIN_X, Def.LAY_DRVBTN_Y, lineH * 3, lineH + Def.LAY_MARGIN_TXT_Y * 2);
+            this.btn_Next.SetBounds(this.btn_Back.Right + Def.LAY_MARGIN_COMP, Def.LAY_DRVBTN_Y, lineH * 3, lineH + Def.LAY_MARGIN_TXT_Y * 2);
+            this.btn_Setting.SetBounds(w - Def.LAY_MARGIN_WIN_X - lineH * 4, Def.LAY_DRVBTN_Y, lineH * 4, lineH + Def.LAY_MARGIN_TXT_Y * 2);
             this.label_Path.SetBounds(this.btn_Next.Right + Def.LAY_MARGIN_WIN_X, Def.LAY_DRVBTN_Y + Def.LAY_MARGIN_TXT_Y / 2, this.btn_Setting.Left - this.btn_Next.Right - Def.LAY_MARGIN_WIN_X * 2, lineH + Def.LAY_MARGIN_COMP);
             int top = this.btn_Back.Bottom + Def.LAY_MARGIN_COMP;
             int infoTop = h - (lineH + Def.LAY_MARGIN_COMP) * 2 - Def.LAY_MARGIN_TXT_Y;
@@ -123,6 +123,7 @@ namespace FilerApp
                     c.Top = top + c.Height * ((DriveButton)c).id;
                 }
             }
+            this.fileWin.changeWindowSize();
         }
 
         protected override void OnResize(EventArgs e)
@@ -131,7 +132,6 @@ namespace FilerApp
             if (this.fileWin != null && this.WindowState != FormWindowState.Minimized)
             {
                 this.layoutControls();
-                this.fileWin.changeWindowSize();
                 this.updateCurFileInfo();
             }
         }
