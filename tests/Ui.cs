@@ -278,6 +278,8 @@ namespace FilerApp.Tests
             {
                 File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name));
             }
+            // each test starts from the default settings, as a first start does
+            typeof(AppSetting).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new AppSetting());
             MainForm main = (MainForm)Program.createStartForm(new[] { dir });
             main.Show();
             Application.DoEvents();
