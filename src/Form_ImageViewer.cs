@@ -22,11 +22,6 @@ namespace FilerApp
 			showImage(0);
 		}
 
-		// 表示中の画像 (読めなかった場合は null)
-		public Image currentImage {
-			get { return image; }
-		}
-
 		private void showImage(int newPos) {
 			if (newPos < 0 || newPos >= files.Count || newPos == pos) {
 				return;

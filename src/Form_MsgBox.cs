@@ -38,9 +38,6 @@ namespace FilerApp
 			Button[] btns = { btn_1, btn_2, btn_3 };
 			DialogResult[] results;
 			switch (buttons) {
-				case MessageBoxButtons.OKCancel:
-					results = new[] { DialogResult.OK, DialogResult.Cancel };
-					break;
 				case MessageBoxButtons.YesNo:
 					results = new[] { DialogResult.Yes, DialogResult.No };
 					break;

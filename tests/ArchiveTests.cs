@@ -40,21 +40,6 @@ namespace FilerApp.Tests
             return items.Select(i => i.key).ToList();
         }
 
-        private static string[] shownNames(FileWindowInfo fw)
-        {
-            return fw.getAllFileName().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Skip(1).ToArray();
-        }
-
-        private static void cursorTo(MainForm main, string name)
-        {
-            FileWindowInfo fw = Ui.FileWin(main);
-            for (int i = 0; i < 100 && Ui.CursorName(fw) != name; i++)
-            {
-                Ui.Key(main, Keys.Down);
-            }
-            Assert.Equal(name, Ui.CursorName(fw));
-        }
-
         [Fact]
         public void SortOrdersOfTheEntryList()
         {
@@ -98,18 +83,18 @@ namespace FilerApp.Tests
                 MainForm main = Ui.StartMain(dir);
                 FileWindowInfo fw = Ui.FileWin(main);
                 AppSetting.instance.ArcSortType = Def.ARC_SORT_PATH;
-                cursorTo(main, "t.zip");
+                Ui.CursorTo(main, "t.zip");
                 Ui.Key(main, Keys.Enter);
                 Assert.Equal(FileWindowInfo.MODE_ARCHIVE, fw.currentMode);
-                Assert.Equal(new[] { "a.txt", "dir1/", "dir1/b.txt", "dir1/sub/", "dir1/sub/c.txt", "z.txt" }, shownNames(fw));
+                Assert.Equal(new[] { "a.txt", "dir1/", "dir1/b.txt", "dir1/sub/", "dir1/sub/c.txt", "z.txt" }, Ui.ShownNames(fw));
                 Ui.Key(main, Keys.Enter);
                 Assert.Equal(FileWindowInfo.MODE_NORMAL, fw.currentMode);
                 Assert.Equal("t.zip", Ui.CursorName(fw));
                 foreach (string name in new[] { "u.7z", "v.tar" })
                 {
-                    cursorTo(main, name);
+                    Ui.CursorTo(main, name);
                     Ui.Key(main, Keys.Enter);
-                    Assert.Equal(6, shownNames(fw).Length);
+                    Assert.Equal(6, Ui.ShownNames(fw).Length);
                     Ui.Key(main, Keys.Back);
                 }
                 main.Close();
@@ -130,9 +115,9 @@ namespace FilerApp.Tests
                 MainForm main = Ui.StartMain(dir);
                 AppSetting aSet = AppSetting.instance;
                 aSet.ArcSortType = Def.ARC_SORT_PATH;
-                cursorTo(main, "t.zip");
+                Ui.CursorTo(main, "t.zip");
                 Ui.Key(main, Keys.Enter);
-                cursorTo(main, "dir1/");
+                Ui.CursorTo(main, "dir1/");
                 Ui.Key(main, Keys.Space);
                 Ui.Key(main, Keys.Up);
 
@@ -171,9 +156,9 @@ namespace FilerApp.Tests
                 ExtSetting.instance.items.Add(new ExtSetting.ExtItem { ext = ".txt", program = "/bin/cp", option = "%F% " + opened });
                 try
                 {
-                    cursorTo(main, "t.zip");
+                    Ui.CursorTo(main, "t.zip");
                     Ui.Key(main, Keys.Enter);
-                    cursorTo(main, "z.txt");
+                    Ui.CursorTo(main, "z.txt");
                     Ui.Key(main, Keys.Enter);
                     Assert.Equal("z!", Ui.WaitFile(opened));
                 }
@@ -197,14 +182,14 @@ namespace FilerApp.Tests
             {
                 MainForm main = Ui.StartMain(dir);
                 FileWindowInfo fw = Ui.FileWin(main);
-                cursorTo(main, "broken.zip");
+                Ui.CursorTo(main, "broken.zip");
                 Ui.ExpectMsg(DialogResult.OK, messages.Add);
                 Ui.Key(main, Keys.Enter);
                 Assert.Equal(FileWindowInfo.MODE_NORMAL, fw.currentMode);
 
-                cursorTo(main, "secret.zip");
+                Ui.CursorTo(main, "secret.zip");
                 Ui.Key(main, Keys.Enter);
-                cursorTo(main, "a.txt");
+                Ui.CursorTo(main, "a.txt");
                 Ui.ExpectMsg(DialogResult.OK, messages.Add);
                 Ui.Key(main, Keys.Enter);
                 main.Close();

@@ -12,23 +12,9 @@ namespace FilerApp.Tests
     // The main window's commands, through MainForm's own key handling
     public class CommandTests
     {
-        private static void cursorTo(Form form, FileWindowInfo fw, string name)
-        {
-            for (int i = 0; i < 100 && Ui.CursorName(fw) != name; i++)
-            {
-                Ui.Key(form, Keys.Down);
-            }
-            Assert.Equal(name, Ui.CursorName(fw));
-        }
-
         private static void callHandler(object target, string name, params object[] args)
         {
             target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
-        }
-
-        private static string[] shownNames(FileWindowInfo fw)
-        {
-            return fw.getAllFileName().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Skip(1).ToArray();
         }
 
         [Fact]
@@ -41,7 +27,7 @@ namespace FilerApp.Tests
             {
                 MainForm main = Ui.StartMain(dir);
                 FileWindowInfo fw = Ui.FileWin(main);
-                cursorTo(main, fw, "a");
+                Ui.CursorTo(main, "a");
                 Ui.Key(main, Keys.Enter);
                 Ui.Key(main, Keys.Back);
                 Assert.Equal(dir, fw.getCurrentFolder());
@@ -90,7 +76,7 @@ namespace FilerApp.Tests
                 MainForm main = Ui.StartMain(dir);
                 FileWindowInfo fw = Ui.FileWin(main);
                 Func<string> selected = () => string.Join(",", fw.getSelectedItems().Select(i => i.Name));
-                cursorTo(main, fw, "a.txt");
+                Ui.CursorTo(main, "a.txt");
                 Ui.Key(main, Keys.Space);
                 Assert.Equal("b.txt", Ui.CursorName(fw));
                 Ui.Key(main, Keys.Space | Keys.Shift);
@@ -129,7 +115,7 @@ namespace FilerApp.Tests
             {
                 MainForm main = Ui.StartMain(dir);
                 FileWindowInfo fw = Ui.FileWin(main);
-                cursorTo(main, fw, "big.txt");
+                Ui.CursorTo(main, "big.txt");
                 Ui.Key(main, Keys.C | Keys.Control);
                 Assert.Equal(Path.Combine(dir, "big.txt"), Clipboard.GetText());
                 Ui.Key(main, Keys.U | Keys.Control);
@@ -147,16 +133,16 @@ namespace FilerApp.Tests
 
                 Ui.MakeFile(dir, "added.txt");
                 Ui.Key(main, Keys.F5);
-                Assert.Contains("added.txt", shownNames(fw));
+                Assert.Contains("added.txt", Ui.ShownNames(fw));
 
                 Ui.Key(main, Keys.S);
                 ContextMenuStrip menu = Ui.Get<ContextMenuStrip>(main, "contextMenu_Sort");
                 Assert.True(((ToolStripMenuItem)menu.Items[0]).Checked);
                 menu.Items[2].PerformClick();
-                Assert.Equal(new[] { "small.dat", "added.txt", "big.txt" }, shownNames(fw));
+                Assert.Equal(new[] { "small.dat", "added.txt", "big.txt" }, Ui.ShownNames(fw));
                 Ui.Key(main, Keys.S);
                 menu.Items[5].PerformClick();
-                Assert.Equal(new[] { "big.txt", "added.txt", "small.dat" }, shownNames(fw));
+                Assert.Equal(new[] { "big.txt", "added.txt", "small.dat" }, Ui.ShownNames(fw));
                 Ui.Key(main, Keys.S);
                 menu.Items[0].PerformClick();
                 menu.Close();
@@ -277,7 +263,7 @@ namespace FilerApp.Tests
                 Ui.ExpectMsg(DialogResult.Yes);
                 DataObject data = new DataObject(DataFormats.FileDrop, new[] { f1, Path.Combine(other, "sub") });
                 callHandler(main, "MainForm_DragDrop", main, new DragEventArgs(data, 0, 10, 10, DragDropEffects.Copy, DragDropEffects.Copy));
-                Assert.Contains("f1.txt", shownNames(Ui.FileWin(main)));
+                Assert.Contains("f1.txt", Ui.ShownNames(Ui.FileWin(main)));
                 main.Close();
             });
             Assert.Equal("one", File.ReadAllText(Path.Combine(dir, "f1.txt")));
@@ -292,7 +278,7 @@ namespace FilerApp.Tests
             Ui.MakeFile(dir, "viewer.sh");
             Func<string, Action<Form_SelectItem>> pick = name => f =>
             {
-                cursorTo(f, Ui.FileWin(f), name);
+                Ui.CursorTo(f, name);
                 Ui.Key(f, Keys.Enter | Keys.Shift);
             };
             Ui.Run(() =>
@@ -338,7 +324,7 @@ namespace FilerApp.Tests
                 aSet.isUseDefViewer = false;
                 aSet.ViewerPath = "/bin/cp";
                 aSet.ViewerOption = "viewed.txt";
-                cursorTo(main, fw, "a.txt");
+                Ui.CursorTo(main, "a.txt");
                 Ui.Expect<Form_MsgBoxText>(f =>
                 {
                     Assert.Equal("a.txt edited.txt", Ui.Get<TextBox>(f, "txt_Input").Text);
@@ -365,7 +351,7 @@ namespace FilerApp.Tests
                 ExtSetting.instance.items.Add(new ExtSetting.ExtItem { ext = ".TXT", program = "/bin/cp", option = "%F% assoc.txt" });
                 try
                 {
-                    cursorTo(main, fw, "doc.txt");
+                    Ui.CursorTo(main, "doc.txt");
                     Ui.Key(main, Keys.Enter);
                     Assert.Equal("doc", Ui.WaitFile(Path.Combine(dir, "assoc.txt")));
                 }
@@ -373,7 +359,7 @@ namespace FilerApp.Tests
                 {
                     ExtSetting.instance.items.Clear();
                 }
-                cursorTo(main, fw, "tool.bat");
+                Ui.CursorTo(main, "tool.bat");
                 Ui.Expect<Form_FileExec>(f => Ui.Click(f, "btn_Cancel"));
                 Ui.Key(main, Keys.Enter);
                 main.Close();

@@ -28,16 +28,6 @@ namespace FilerApp.Tests
             return dir;
         }
 
-        private static void cursorTo(MainForm main, string name)
-        {
-            FileWindowInfo fw = Ui.FileWin(main);
-            for (int i = 0; i < 100 && Ui.CursorName(fw) != name; i++)
-            {
-                Ui.Key(main, Keys.Down);
-            }
-            Assert.Equal(name, Ui.CursorName(fw));
-        }
-
         [Fact]
         public void CopyAFolderTreeKeepingTimestamps()
         {
@@ -45,7 +35,7 @@ namespace FilerApp.Tests
             Ui.Run(() =>
             {
                 MainForm main = Ui.StartMain(dir);
-                cursorTo(main, "src");
+                Ui.CursorTo(main, "src");
                 answerFolder(Path.Combine(dir, "dest"));
                 Ui.Key(main, Keys.C);
                 main.Close();
@@ -65,7 +55,7 @@ namespace FilerApp.Tests
             {
                 MainForm main = Ui.StartMain(dir);
                 AppSetting.instance.isDirectMove = direct;
-                cursorTo(main, "src");
+                Ui.CursorTo(main, "src");
                 answerFolder(Path.Combine(dir, "dest"));
                 Ui.Key(main, Keys.M);
                 main.Close();
@@ -82,7 +72,7 @@ namespace FilerApp.Tests
             Ui.Run(() =>
             {
                 MainForm main = Ui.StartMain(dir);
-                cursorTo(main, "src");
+                Ui.CursorTo(main, "src");
                 Ui.ExpectMsg(DialogResult.Yes);
                 Ui.Key(main, Keys.D);
                 main.Close();
@@ -97,7 +87,7 @@ namespace FilerApp.Tests
             Ui.Run(() =>
             {
                 MainForm main = Ui.StartMain(dir);
-                cursorTo(main, "src");
+                Ui.CursorTo(main, "src");
                 Ui.Expect<Form_MsgBoxText>(f =>
                 {
                     Assert.Equal("src.ZIP", Ui.Get<TextBox>(f, "txt_Input").Text);
@@ -127,7 +117,7 @@ namespace FilerApp.Tests
             Ui.Run(() =>
             {
                 MainForm main = Ui.StartMain(dir);
-                cursorTo(main, "src");
+                Ui.CursorTo(main, "src");
                 answerFolder(dest);
                 Ui.Expect<Form_CopyProgress>(f => Ui.Click(f, "btn_Cancel"));
                 result = Ui.FileWin(main).showCopyDialog();
@@ -182,7 +172,7 @@ namespace FilerApp.Tests
             Ui.Run(() =>
             {
                 MainForm main = Ui.StartMain(dir);
-                cursorTo(main, "a.txt");
+                Ui.CursorTo(main, "a.txt");
                 Action<string, DateTime, bool, int, int, int, Action[]> run = (name, time, ro, type, mode, attr, answers) =>
                 {
                     copyOnto(main, dir, time, ro, type, mode, attr, answers);

@@ -15,18 +15,6 @@ namespace FilerApp.Tests
             Ui.Expect<Form_MsgBoxText>(f => { Ui.Get<TextBox>(f, "txt_Input").Text = text; Ui.Click(f, "btn_OK"); });
         }
 
-        // Moves the cursor down to the named item
-        private static void cursorTo(MainForm main, string name)
-        {
-            FileWindowInfo fw = Ui.FileWin(main);
-            for (int i = 0; i < 100 && Ui.CursorName(fw) != name; i++)
-            {
-                Ui.Key(main, Keys.Down);
-                fw.changeCursorPosEnd();
-            }
-            Assert.Equal(name, Ui.CursorName(fw));
-        }
-
         [Fact]
         public void MakeDirCreatesTheFolderInsideTheCurrentOne()
         {
@@ -75,7 +63,7 @@ namespace FilerApp.Tests
             Ui.Run(() =>
             {
                 MainForm main = Ui.StartMain(dir);
-                cursorTo(main, "photo.jpeg");
+                Ui.CursorTo(main, "photo.jpeg");
                 Ui.Expect<Form_MsgBoxText>(f =>
                 {
                     TextBox txt = Ui.Get<TextBox>(f, "txt_Input");
@@ -157,7 +145,7 @@ namespace FilerApp.Tests
             Ui.Run(() =>
             {
                 MainForm main = Ui.StartMain(dir);
-                cursorTo(main, "a.txt");
+                Ui.CursorTo(main, "a.txt");
                 Ui.Expect<Form_ChgAttr>(f =>
                 {
                     CheckBox ro = Ui.Get<CheckBox>(f, "chk_ReadOnly");
@@ -198,7 +186,7 @@ namespace FilerApp.Tests
             Ui.Run(() =>
             {
                 MainForm main = Ui.StartMain(dir);
-                cursorTo(main, "a.txt");
+                Ui.CursorTo(main, "a.txt");
                 Ui.Expect<Form_ChgTimeStamp>(f =>
                 {
                     Ui.Get<DateTimePicker>(f, "dtp_Date").Value = new DateTime(2020, 1, 2, 23, 59, 0);
@@ -244,7 +232,7 @@ namespace FilerApp.Tests
             Ui.Run(() =>
             {
                 MainForm main = Ui.StartMain(dir);
-                cursorTo(main, "a.txt");
+                Ui.CursorTo(main, "a.txt");
                 Ui.Expect<Form_SelectFolder>(f =>
                 {
                     Ui.Get<ComboBox>(f, "cmb_Folder").Text = Path.Combine(dir, "nowhere");
@@ -270,7 +258,7 @@ namespace FilerApp.Tests
             Ui.Run(() =>
             {
                 MainForm main = Ui.StartMain(dir);
-                cursorTo(main, "run.sh");
+                Ui.CursorTo(main, "run.sh");
                 Ui.Expect<Form_FileExec>(f =>
                 {
                     Assert.Equal(dir, Ui.Get<TextBox>(f, "txt_Folder").Text);

@@ -301,6 +301,23 @@ namespace FilerApp.Tests
             return name;
         }
 
+        // Moves the cursor down (wrapping) to the named item
+        public static void CursorTo(Form form, string name)
+        {
+            FileWindowInfo fw = FileWin(form);
+            for (int i = 0; i < 100 && CursorName(fw) != name; i++)
+            {
+                Key(form, Keys.Down);
+            }
+            Assert.Equal(name, CursorName(fw));
+        }
+
+        // The names the list shows (after its header line)
+        public static string[] ShownNames(FileWindowInfo fw)
+        {
+            return fw.getAllFileName().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Skip(1).ToArray();
+        }
+
         // A new empty folder for one test
         public static string NewDir()
         {

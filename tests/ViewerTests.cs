@@ -26,16 +26,6 @@ namespace FilerApp.Tests
             return path;
         }
 
-        private static void cursorTo(MainForm main, string name)
-        {
-            FileWindowInfo fw = Ui.FileWin(main);
-            for (int i = 0; i < 100 && Ui.CursorName(fw) != name; i++)
-            {
-                Ui.Key(main, Keys.Down);
-            }
-            Assert.Equal(name, Ui.CursorName(fw));
-        }
-
         [Fact]
         public void PictViewerKeysStartTheViewerOnTheSelectionOrTheLastList()
         {
@@ -55,7 +45,7 @@ namespace FilerApp.Tests
 
                 // a selected folder brings its files in name order
                 Ui.Key(main, Keys.End);
-                cursorTo(main, "pics");
+                Ui.CursorTo(main, "pics");
                 Ui.Key(main, Keys.P);
                 cmds.Add(Ui.WaitProcess("ValriZo.exe", "-M"));
 
@@ -68,7 +58,7 @@ namespace FilerApp.Tests
                 cmds.Add(Ui.WaitProcess("ValriZo.exe", "-M"));
 
                 AppSetting.instance.isUseDefViewer = true;
-                cursorTo(main, "b.png");
+                Ui.CursorTo(main, "b.png");
                 Ui.Key(main, Keys.V);
                 cmds.Add(Ui.WaitProcess("ValriZo.exe", "-V:"));
                 main.Close();
@@ -102,11 +92,11 @@ namespace FilerApp.Tests
                 }
                 viewer.Show();
                 Assert.StartsWith("one.png (1/3)", viewer.Text);
-                Assert.Equal(40, viewer.currentImage.Width);
+                Assert.Equal(40, Ui.Get<Image>(viewer, "image").Width);
                 Ui.Key(viewer, Keys.Right);
                 Ui.Key(viewer, Keys.Space);
                 Assert.StartsWith("three.png (3/3)", viewer.Text);
-                Assert.Null(viewer.currentImage);
+                Assert.Null(Ui.Get<Image>(viewer, "image"));
                 Ui.Key(viewer, Keys.PageDown);
                 Assert.StartsWith("three.png (3/3)", viewer.Text);
                 Ui.Key(viewer, Keys.Left);
