@@ -7,6 +7,8 @@
  * TextOut therefore fills the text's extent with the background colour and draws the text in
  * the text colour through libgdiplus, as GDI's opaque TextOut does. libgdiplus refuses to draw
  * on a graphics whose DC is held, so TextOut hands the DC back while it draws and takes it again.
+ * libgdiplus draws the glyphs up to one pixel row below the box it measures (underscores, the
+ * foot of kanji), where the next row's fill would cover them: the text is drawn one pixel higher.
  * The display stand-in reports 96 DPI; Linux has no short path names.
  */
 #include <stdint.h>
@@ -109,6 +111,7 @@ int TextOut(void *hdc, int x, int y, const char *text, int count)
     DcState *st = getState(hdc);
     WCHAR buf[1024];
     RectF layout = { (float)x, (float)y, 0, 0 };
+    RectF textAt = { (float)x, (float)y - 1, 0, 0 };
     RectF box;
     void *brush = NULL;
     int len;
@@ -135,7 +138,7 @@ int TextOut(void *hdc, int x, int y, const char *text, int count)
     GdipDeleteBrush(brush);
 
     GdipCreateSolidFill(toArgb(st->textColor), &brush);
-    GdipDrawString(hdc, buf, len, st->font, &layout, textFormat, brush);
+    GdipDrawString(hdc, buf, len, st->font, &textAt, textFormat, brush);
     GdipDeleteBrush(brush);
     GdipGetDC(hdc, &hdc);
     return 1;
