@@ -75,6 +75,11 @@ namespace FilerApp
             this.ForeColor = this.vSet.colFileNormal;
             this.btn_Back.ForeColor = this.btn_Next.ForeColor = this.btn_Setting.ForeColor = SystemColors.ControlText;
             this.btn_Back.BackColor = this.btn_Next.BackColor = this.btn_Setting.BackColor = SystemColors.Control;
+            // ボタンはクリックしてもフォーカスを持たない (キーは常に一覧から processKey へ)
+            foreach (Button btn in new Button[] { this.btn_Back, this.btn_Next, this.btn_Setting })
+            {
+                btn.GotFocus += (s, e) => this.pictBox.Focus();
+            }
 
             this.iSet.baseWin = this;
             this.fileWin = new FileWindowInfo(this.pictBox, path);

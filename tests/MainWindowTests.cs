@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -85,6 +86,52 @@ namespace FilerApp.Tests
                 Assert.True(pict.Image.Width >= pict.Width && pict.Image.Height >= pict.Height);
                 main.Close();
             });
+        }
+
+        // A click on "設定", then Space typed to the window with the focus: it selects and opens nothing
+        [Fact]
+        public void SpaceAfterAClickOnTheSettingsButtonOnlySelects()
+        {
+            string dir = Ui.NewDir();
+            Ui.MakeFile(dir, "a.txt");
+            MainForm main = null;
+            Ui.Run(() =>
+            {
+                main = Ui.StartMain(dir);
+                Ui.CursorTo(main, "a.txt");
+                Ui.Expect<Form_AppSetting>(f => f.DialogResult = DialogResult.Cancel);
+                Button btn = Ui.Get<Button>(main, "btn_Setting");
+                post(btn.Handle, 0x201, 1, 0x50005);
+                post(btn.Handle, 0x202, 0, 0x50005);
+                Application.DoEvents();
+                // the window manager gives the main window its focus back
+                post(main.Handle, 0x7, 0, 0);
+                Application.DoEvents();
+                IntPtr focus = (IntPtr)xplatUI.GetMethod("GetFocus", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+                post(focus, 0x100, (int)Keys.Space, 0);
+                post(focus, 0x101, (int)Keys.Space, 0);
+            });
+            // the keys go through the program's message loop once the step has ended
+            Ui.Run(() =>
+            {
+                Assert.Empty(Application.OpenForms.OfType<Form_AppSetting>());
+                int num;
+                long total;
+                Ui.FileWin(main).getSelectedItemInfo(out num, out total);
+                Assert.Equal(1, num);
+                main.Close();
+            });
+        }
+
+        private static readonly Type xplatUI = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+
+        // A message as the window system posts it, through Mono's XplatUI (WM_LBUTTONDOWN, WM_LBUTTONUP,
+        // WM_SETFOCUS, WM_KEYDOWN, WM_KEYUP)
+        private static void post(IntPtr hWnd, int msg, int wParam, int lParam)
+        {
+            Type msgType = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+            MethodInfo mi = xplatUI.GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), msgType, typeof(IntPtr), typeof(IntPtr) }, null);
+            mi.Invoke(null, new object[] { hWnd, Enum.ToObject(msgType, msg), (IntPtr)wParam, (IntPtr)lParam });
         }
     }
 }
