@@ -164,6 +164,20 @@ namespace FilerApp
         {
             string k = entry.Key.Replace('\\', '/').TrimEnd('/');
             string dest = this.options.ExtractFullPath ? Path.Combine(destDir, k.Replace('/', Path.DirectorySeparatorChar)) : Path.Combine(destDir, Path.GetFileName(k));
+            try
+            {
+                // destDir の外 (".." や絶対パスの項目名) には取り出さない
+                string root = Path.GetFullPath(destDir).TrimEnd(Path.DirectorySeparatorChar);
+                string full = Path.GetFullPath(dest);
+                if ((full != root) && !full.StartsWith(root + Path.DirectorySeparatorChar, StringComparison.Ordinal))
+                {
+                    return RET_ERROR;
+                }
+            }
+            catch (Exception)
+            {
+                return RET_ERROR;
+            }
             if (entry.IsDirectory)
             {
                 if (this.options.ExtractFullPath)

@@ -190,7 +190,12 @@ namespace FilerApp
 			// 以降サブフォルダ再帰読み出し　指定がなければ何もしない
 			if (!isUseSubFolder)return;
 			
-			List<DirectoryInfo> subDirs = di.GetDirectories().OrderBy(a=>a.Name).ToList();
+			List<DirectoryInfo> subDirs;
+			try{
+				subDirs = di.GetDirectories().OrderBy(a=>a.Name).ToList();
+			}catch{ // 検索中に消えたり読めなくなった場合はスキップする。
+				return;
+			}
 			foreach (DirectoryInfo val in subDirs){
 				// キャンセル
 				if (isCancel) {

@@ -285,7 +285,8 @@ namespace FilerApp
                     this.Close();
                     break;
                 case Def.FUNC_NEW_WINDOW:
-                    Def.execProgram(this, Assembly.GetEntryAssembly().Location, "\"" + this.fileWin.getCurrentFolder() + "\"", this.fileWin.getCurrentFolder());
+                    // 末尾の \ は閉じる " をエスケープしないよう重ねる
+                    Def.execProgram(this, Assembly.GetEntryAssembly().Location, "\"" + this.fileWin.getCurrentFolder() + (this.fileWin.getCurrentFolder().EndsWith("\\") ? "\\" : "") + "\"", this.fileWin.getCurrentFolder());
                     break;
                 case Def.FUNC_SWITCH_WINDOW:
                     this.switchWindow();
@@ -642,6 +643,8 @@ namespace FilerApp
         private static extern IntPtr GlobalLock(IntPtr hMem);
         [DllImport("kernel32.dll")]
         private static extern bool GlobalUnlock(IntPtr hMem);
+        [DllImport("kernel32.dll")]
+        private static extern IntPtr GlobalFree(IntPtr hMem);
 
         [StructLayout(LayoutKind.Sequential)]
         private struct RECT
@@ -726,7 +729,11 @@ namespace FilerApp
             Marshal.WriteInt32(p, 16, 1);
             Marshal.Copy(names, 0, p + 20, names.Length);
             GlobalUnlock(hMem);
-            PostMessage(hWnd, WM_DROPFILES, hMem, IntPtr.Zero);
+            if (!PostMessage(hWnd, WM_DROPFILES, hMem, IntPtr.Zero))
+            {
+                // 受け取る相手がいなければ自分で解放する
+                GlobalFree(hMem);
+            }
         }
     }
 }

@@ -69,6 +69,18 @@ namespace FilerApp.Tests
             Assert.Equal(4, funcs.CopyTo("missing.txt", dir));
             funcs.Close();
             Assert.False(File.Exists(Path.Combine(dir, "a.txt")));
+
+            // an entry named "../up.txt" is not written outside the chosen folder
+            using (ZipArchive zip = ZipFile.Open(Path.Combine(dir, "up.zip"), ZipArchiveMode.Create))
+            {
+                zip.CreateEntry("../up.txt");
+            }
+            string sub = Directory.CreateDirectory(Path.Combine(dir, "sub")).FullName;
+            Assert.Equal(0, funcs.Open(new FileInfo(Path.Combine(dir, "up.zip")), Def.PASS_NONE, false));
+            funcs.SetExtractionOptions(true, true, true, false);
+            Assert.Equal(1, funcs.CopyTo("../up.txt", sub));
+            funcs.Close();
+            Assert.False(File.Exists(Path.Combine(dir, "up.txt")));
         }
 
         [Fact]
@@ -78,6 +90,7 @@ namespace FilerApp.Tests
             makeZip(dir);
             File.Copy(Path.Combine(dataDir, "sample.7z"), Path.Combine(dir, "u.7z"));
             File.Copy(Path.Combine(dataDir, "sample.tar"), Path.Combine(dir, "v.tar"));
+            File.Copy(Path.Combine(dataDir, "notime.7z"), Path.Combine(dir, "w.7z"));
             Ui.Run(() =>
             {
                 MainForm main = Ui.StartMain(dir);
@@ -97,6 +110,12 @@ namespace FilerApp.Tests
                     Assert.Equal(6, Ui.ShownNames(fw).Length);
                     Ui.Key(main, Keys.Back);
                 }
+
+                // a folder entry "d" of one letter without a slash, entries without a timestamp
+                Ui.CursorTo(main, "w.7z");
+                Ui.Key(main, Keys.Enter);
+                Assert.Equal(new[] { "d", "d/x.txt" }, Ui.ShownNames(fw));
+                Ui.CursorTo(main, "d/x.txt");
                 main.Close();
             });
         }

@@ -59,6 +59,21 @@ namespace FilerApp.Tests
                 Ui.Key(main, Keys.OemPipe);
                 Assert.Equal("/", fw.getCurrentFolder());
                 main.Close();
+
+                // the oldest folder of the history is gone: its entry goes and the history goes on
+                string gone = Directory.CreateDirectory(Path.Combine(dir, "gone")).FullName;
+                main = Ui.StartMain(gone);
+                fw = Ui.FileWin(main);
+                Ui.Expect<Form_SelectFolder>(f => { Ui.Get<ComboBox>(f, "cmb_Folder").Text = a; Ui.Click(f, "btn_OK"); });
+                Ui.Key(main, Keys.G);
+                Directory.Delete(gone);
+                Ui.ExpectMsg(DialogResult.OK);
+                Ui.Key(main, Keys.OemOpenBrackets);
+                Assert.Equal(a, fw.getCurrentFolder());
+                Ui.Expect<Form_SelectFolder>(f => { Ui.Get<ComboBox>(f, "cmb_Folder").Text = b; Ui.Click(f, "btn_OK"); });
+                Ui.Key(main, Keys.G);
+                Assert.Equal(b, fw.getCurrentFolder());
+                main.Close();
             });
         }
 
@@ -236,6 +251,15 @@ namespace FilerApp.Tests
                 MainForm main = Ui.StartMain(dir);
                 Ui.Key(main, Keys.N);
                 Ui.WaitProcess("ValriZo.exe", dir);
+
+                // a folder whose name ends with a backslash (a drive root on Windows)
+                Directory.CreateDirectory(Path.Combine(dir, "w\\"));
+                Ui.Key(main, Keys.F5);
+                Ui.CursorTo(main, "w\\");
+                Ui.Key(main, Keys.Enter);
+                Ui.Key(main, Keys.N);
+                Ui.WaitProcess("ValriZo.exe", Path.Combine(dir, "w\\") + " ");
+                Ui.Key(main, Keys.Back);
 
                 // no other ValriZo window reports a handle here: nothing happens
                 Ui.Key(main, Keys.O);

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -11,6 +13,9 @@ namespace FilerApp.Tests
     // File operations through FileWindowInfo as MainForm hosts it (Form_CopyProgress)
     public class CopyProgressTests
     {
+        [DllImport("libc")]
+        private static extern int mkdir(byte[] path, int mode);
+
         private static void answerFolder(string folder)
         {
             Ui.Expect<Form_SelectFolder>(f => { Ui.Get<ComboBox>(f, "cmb_Folder").Text = folder; Ui.Click(f, "btn_OK"); });
@@ -32,14 +37,25 @@ namespace FilerApp.Tests
         public void CopyAFolderTreeKeepingTimestamps()
         {
             string dir = makeTree();
+            // bad/ holds a folder that cannot be read (its name is Shift_JIS, not UTF-8)
+            string bad = Directory.CreateDirectory(Path.Combine(dir, "bad")).FullName;
+            Assert.Equal(0, mkdir(Encoding.UTF8.GetBytes(bad + "/").Concat(new byte[] { 0x82, 0xA0, 0 }).ToArray(), 0x1ED));
+            string message = null;
             Ui.Run(() =>
             {
                 MainForm main = Ui.StartMain(dir);
+                Ui.CursorTo(main, "bad");
+                answerFolder(Path.Combine(dir, "dest"));
+                Ui.ExpectMsg(DialogResult.OK, t => message = t);
+                Ui.Key(main, Keys.C);
+
                 Ui.CursorTo(main, "src");
                 answerFolder(Path.Combine(dir, "dest"));
                 Ui.Key(main, Keys.C);
                 main.Close();
             });
+            Assert.StartsWith("対象データの収集に失敗しました", message);
+            Assert.False(Directory.Exists(Path.Combine(dir, "dest/bad")));
             Assert.Equal("A", File.ReadAllText(Path.Combine(dir, "dest/src/a.txt")));
             Assert.Equal(new DateTime(2019, 3, 4, 5, 6, 7), File.GetLastWriteTime(Path.Combine(dir, "dest/src/sub/b.txt")));
             Assert.True(File.Exists(Path.Combine(dir, "src/sub/b.txt")));

@@ -35,11 +35,12 @@ namespace FilerApp.Tests
         {
             string dir = Ui.NewDir();
             Directory.CreateDirectory(Path.Combine(dir, "old"));
+            Ui.MakeFile(dir, "f.txt");
             List<string> messages = new List<string>();
             Ui.Run(() =>
             {
                 MainForm main = Ui.StartMain(dir);
-                foreach (string name in new[] { "a/b", "CON", "old" })
+                foreach (string name in new[] { "a/b", "CON", "old", "f.txt" })
                 {
                     answerText(name);
                     Ui.ExpectMsg(DialogResult.OK, messages.Add);
@@ -50,7 +51,8 @@ namespace FilerApp.Tests
             Assert.StartsWith("不正な文字が含まれています", messages[0]);
             Assert.StartsWith("このファイル名は使えません", messages[1]);
             Assert.StartsWith("既に存在しています", messages[2]);
-            Assert.Equal(new[] { "old" }, Directory.GetFileSystemEntries(dir).Select(Path.GetFileName));
+            Assert.StartsWith("フォルダ作成に失敗しました", messages[3]);
+            Assert.Equal(new[] { "f.txt", "old" }, Directory.GetFileSystemEntries(dir).Select(Path.GetFileName).OrderBy(n => n));
         }
 
         [Fact]
@@ -277,6 +279,7 @@ namespace FilerApp.Tests
         {
             string dir = Ui.NewDir();
             string big = Path.Combine(dir, "big");
+            string dest = Ui.NewDir();
             Directory.CreateDirectory(big);
             for (int i = 0; i < 100000; i++)
             {
@@ -293,14 +296,27 @@ namespace FilerApp.Tests
                     Ui.Key(main, Keys.Down);
                     Ui.Key(main, Keys.Enter);
                     Assert.Equal(dir, Ui.FileWin(main).getCurrentFolder());
+
+                    // cancelled while big's files are collected for a copy of dir: nothing is copied
+                    iSet.GetListCancelDlgShowTime = 1000;
+                    iSet.CollectFilesCancelTime = 0;
+                    iSet.CollectFilesUpdateTime = 10;
+                    Ui.Key(main, Keys.Back);
+                    Assert.Equal(Path.GetFileName(dir), Ui.CursorName(Ui.FileWin(main)));
+                    Ui.Expect<Form_SelectFolder>(f => { Ui.Get<ComboBox>(f, "cmb_Folder").Text = dest; Ui.Click(f, "btn_OK"); });
+                    Ui.Expect<Form_WaitCancel>(f => Ui.Click(f, "btn_Cancel"));
+                    Ui.Key(main, Keys.C);
                     main.Close();
                 });
             }
             finally
             {
                 iSet.GetListCancelDlgShowTime = 1000;
+                iSet.CollectFilesCancelTime = 1000;
+                iSet.CollectFilesUpdateTime = 200;
                 Directory.Delete(dir, true);
             }
+            Assert.Empty(Directory.GetFileSystemEntries(dest));
         }
 
         [Fact]

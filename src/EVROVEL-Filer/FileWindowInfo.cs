@@ -700,8 +700,9 @@ namespace FilerApp
                     return false;
                 }
             }
-            catch (Exception)
+            catch (Exception exception)
             {
+                Form_MsgBox.Show((Form) this.pictBox.Parent, "圧縮ファイルの展開に失敗しました" + Environment.NewLine + " >> " + exception.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return false;
             }
             this.setHistCursorCurrent();
@@ -2287,7 +2288,7 @@ namespace FilerApp
                     {
                         size = this.arcItems[index].size;
                     }
-                    time = this.arcItems[index].time.Value;
+                    time = this.arcItems[index].time ?? DateTime.MinValue;
                     attr = this.arcItems[index].attr;
                 }
             }
@@ -2616,6 +2617,12 @@ namespace FilerApp
                 if ((this.histPath[i].mode == mode) && (this.histPath[i].path == path))
                 {
                     this.histPath.RemoveAt(i);
+                    // 履歴ポインタは同じ項目を指したまま、末尾を越えない
+                    if ((i < this.histPathPtr) || ((this.histPathPtr >= this.histPath.Count) && (this.histPathPtr > 0)))
+                    {
+                        this.histPathPtr--;
+                    }
+                    i--;
                 }
             }
         }
@@ -2848,7 +2855,15 @@ namespace FilerApp
                 Form_MsgBox.Show((Form) this.pictBox.Parent, "既に存在しています" + Environment.NewLine + name, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return false;
             }
-            Directory.CreateDirectory(dir);
+            try
+            {
+                Directory.CreateDirectory(dir);
+            }
+            catch (Exception exception)
+            {
+                Form_MsgBox.Show((Form) this.pictBox.Parent, "フォルダ作成に失敗しました" + Environment.NewLine + " >> " + exception.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return false;
+            }
             this.histAccessDir.Set(dir);
             this.histCursor.Set(this.currentPath, name);
             DirectoryInfo info = new DirectoryInfo(this.currentPath);
@@ -3646,7 +3661,19 @@ namespace FilerApp
             int num = 0;
             this.cancelCollectingSelectedItems = false;
             this.pictBox.Cursor = Cursors.WaitCursor;
-            task = Task.Run<bool>(() => this.collectSelectedItemsMain(selItems, tDir, fromFiles, fromDirs, toFiles, toDirs));
+            Exception error = null;
+            task = Task.Run<bool>(() =>
+            {
+                try
+                {
+                    return this.collectSelectedItemsMain(selItems, tDir, fromFiles, fromDirs, toFiles, toDirs);
+                }
+                catch (Exception exception)
+                {
+                    error = exception;
+                    return false;
+                }
+            });
             task.Wait(this.iSet.CollectFilesCancelTime);
             if (!task.IsCompleted)
             {
@@ -3676,6 +3703,11 @@ namespace FilerApp
                 cancel.Close();
             }
             this.pictBox.Cursor = Cursors.Default;
+            if (error != null)
+            {
+                // 読めないフォルダがあれば中止する
+                Form_MsgBox.Show((Form) this.pictBox.Parent, "対象データの収集に失敗しました" + Environment.NewLine + " >> " + error.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
             return task.Result;
         }
 
@@ -3760,11 +3792,17 @@ namespace FilerApp
                 }
                 if (tDir != null)
                 {
-                    this.correctSelectedItemsCore(info3.FullName, tDir + Path.DirectorySeparatorChar + info3.Name, fromFiles, fromDirs, toFiles, toDirs);
+                    if (!this.correctSelectedItemsCore(info3.FullName, tDir + Path.DirectorySeparatorChar + info3.Name, fromFiles, fromDirs, toFiles, toDirs))
+                    {
+                        return false;
+                    }
                 }
                 else
                 {
-                    this.correctSelectedItemsCore(info3.FullName, null, fromFiles, fromDirs, null, null);
+                    if (!this.correctSelectedItemsCore(info3.FullName, null, fromFiles, fromDirs, null, null))
+                    {
+                        return false;
+                    }
                 }
             }
             return true;
@@ -3948,9 +3986,9 @@ namespace FilerApp
         private string copyToTempFromArc()
         {
             string str = null;
+            ArchFuncs funcs = new ArchFuncs();
             try
             {
-                ArchFuncs funcs = new ArchFuncs();
                 funcs.Open(this.currentArcFile, 0, false);
                 funcs.SetExtractionOptions(false, true, true, false);
                 int index = funcs.CopyTo(this.arcItems[this.cursorPos - this.isSubDir].key, this.iSet.TempDataPath);
@@ -3968,8 +4006,10 @@ namespace FilerApp
                 }
                 funcs.Close();
             }
-            catch (Exception)
+            catch (Exception exception)
             {
+                funcs.Close();
+                Form_MsgBox.Show((Form) this.pictBox.Parent, "圧縮ファイルからの取り出しに失敗しました" + Environment.NewLine + " >> " + exception.Message, "確認", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             return str;
         }
@@ -4295,6 +4335,8 @@ namespace FilerApp
                 IWshRuntimeLibrary.IWshShortcut shortcut = (IWshRuntimeLibrary.IWshShortcut) shell.CreateShortcut(this.items[this.cursorPos - this.isSubDir].FullName);
                 if (String.IsNullOrEmpty(shortcut.TargetPath))
                 {
+                    Marshal.FinalReleaseComObject(shortcut);
+                    Marshal.FinalReleaseComObject(shell);
                     return;
                 }
                 if (Def.IsExist(0, shortcut.TargetPath, this.iSet.TH_IsExistTimeout))

@@ -169,8 +169,15 @@ namespace FilerApp
                 StreamReader sr = new StreamReader(path);
 
                 XmlSerializer s = new XmlSerializer(typeof(T));
-                T tmp = (T)s.Deserialize(sr);
-                sr.Close();
+                T tmp;
+                try
+                {
+                    tmp = (T)s.Deserialize(sr);
+                }
+                finally
+                {
+                    sr.Close();
+                }
 
                 data = tmp;
 
@@ -189,8 +196,14 @@ namespace FilerApp
 
             XmlSerializer s = new XmlSerializer(typeof(T));
 
-            s.Serialize(sw, data);
-            sw.Close();
+            try
+            {
+                s.Serialize(sw, data);
+            }
+            finally
+            {
+                sw.Close();
+            }
         }
 
         //*************************************************

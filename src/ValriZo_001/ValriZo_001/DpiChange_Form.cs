@@ -75,7 +75,7 @@ namespace FilerApp
 			if (isExpandWidth && reqWSize != Size.Empty)
             {
 				// 横方向だけを可変できる
-				sz = new Size(Width, this.reqWSize.Height);
+				sz = new Size(0, this.reqWSize.Height); // 幅 0 : 制限なし
 				this.MaximumSize = sz;
                 this.MinimumSize = sz; ;
             } else
@@ -149,7 +149,7 @@ namespace FilerApp
 						{
 							if (position.cx != this.reqWSize.Width || position.cy != this.reqWSize.Height)
 							{
-								position.cx = this.reqWSize.Width;
+								position.cx = this.isExpandWidth ? position.cx : this.reqWSize.Width;
 								position.cy = this.reqWSize.Height;
 								Marshal.StructureToPtr(position, m.LParam, false);
 							}
@@ -160,7 +160,7 @@ namespace FilerApp
 						if (this.reqWSize == this.Size && this.reqWSize != this.MaximumSize)
 						{
 							// 移動、サイズ変更完了。制約反映
-							this.MinimumSize = MaximumSize = this.reqWSize;
+							this.MinimumSize = MaximumSize = this.isExpandWidth ? new Size(0, this.reqWSize.Height) : this.reqWSize;
 						}
 						break;
 

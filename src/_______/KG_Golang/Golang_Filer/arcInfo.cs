@@ -47,7 +47,7 @@ namespace FilerApp {
       string wk = org.Replace('\\', '/');
 
       if (isDir) {
-        idx = wk.LastIndexOf("/", wk.Length - 2);
+        idx = wk.LastIndexOf("/", System.Math.Max(wk.Length - 2, 0));
         if (idx != -1) {
           path = wk.Substring(0, idx + 1);
           body = wk.Substring(idx + 1);
