@@ -92,7 +92,7 @@ namespace FilerApp
         }
 
         //*************************************************
-        // 取り出し用に開く (passMode: Def.PASS_NONE のみ、パスワード付きは CopyTo が 3 を返す / reserved: 未使用)
+        // 取り出し用に開く (passMode: Def.PASS_NONE のみ、パスワード付きは CopyTo が RET_CRYPT を返す / reserved: 未使用)
         //*************************************************
         public int Open(FileInfo arcFile, int passMode, bool reserved)
         {

@@ -137,11 +137,11 @@ namespace FilerApp
                 this.SelItems.Clear();
                 if (this.currentPath.Equals(path) || (path.Length == 0))
                 {
-                    this.updateFiles(this.currentPath, 0);
+                    this.updateFiles(this.currentPath, Def.LIST_NOUPDATE);
                 }
                 else
                 {
-                    this.updateFiles(path, 1);
+                    this.updateFiles(path, Def.LIST_HIST_TIME);
                 }
             }
             else
@@ -151,7 +151,7 @@ namespace FilerApp
                 this.listHist = new ListHistData(this.iSet.ListHistoryNum, this.iSet.ListHistoryUseThTime, this);
                 this.getFileList(new DirectoryInfo(this.currentPath), out this.itemFiles, out this.itemDirs, out this.itemListRspTime, true);
                 this.listHist.add(this.currentPath, this.itemDirs, this.itemFiles, this.itemListRspTime, true);
-                this.updateFiles(this.currentPath, 2);
+                this.updateFiles(this.currentPath, Def.LIST_HIST_FORCE);
             }
             this.showFiles(0);
             this.updateDriveButtons();
@@ -245,7 +245,7 @@ namespace FilerApp
             string str = this.searchExistFolder(this.currentPath, true);
             if (str != this.currentPath)
             {
-                this.updateFiles(str, 1);
+                this.updateFiles(str, Def.LIST_HIST_TIME);
                 this.showFiles(0);
                 return false;
             }
@@ -413,11 +413,11 @@ namespace FilerApp
             }
         }
 
-        public int updateFiles(string path, int refreshType = 3)
+        public int updateFiles(string path, int refreshType = Def.LIST_GET_FORCE)
         {
             int num = 0;
             DirectoryInfo info = new DirectoryInfo(path);
-            if (Def.IsExist(0, path, this.iSet.TH_IsExistTimeout))
+            if (Def.IsExist(Def.DIR, path, this.iSet.TH_IsExistTimeout))
             {
                 if (this.currentPath != path)
                 {
@@ -425,12 +425,12 @@ namespace FilerApp
                     this.topLineItemPos = 0;
                     this.SelItems.Clear();
                 }
-                if (refreshType != 0)
+                if (refreshType != Def.LIST_NOUPDATE)
                 {
                     List<FileInfo> files;
                     List<DirectoryInfo> dirs;
                     long num2;
-                    if (this.listHist.get(path, out dirs, out files, out num2) && ((refreshType == 2) || ((refreshType == 1) && (num2 >= this.iSet.ListHistoryUseThTime))))
+                    if (this.listHist.get(path, out dirs, out files, out num2) && ((refreshType == Def.LIST_HIST_FORCE) || ((refreshType == Def.LIST_HIST_TIME) && (num2 >= this.iSet.ListHistoryUseThTime))))
                     {
                         this.itemFiles = files;
                         this.itemDirs = dirs;
@@ -492,7 +492,7 @@ namespace FilerApp
                 this.currentPath = path;
                 this.itemListRefreshTime = this.iSet.totalTime.ElapsedMilliseconds;
                 this.listHist.add(path, this.itemDirs, this.itemFiles, this.itemListRspTime, false);
-                this.setHistPath(0, path);
+                this.setHistPath(MODE_NORMAL, path);
                 this.sortFiles();
                 Encoding encoding = Encoding.GetEncoding("Shift_JIS");
                 this.NameMaxByte = 8;
@@ -689,12 +689,12 @@ namespace FilerApp
             try
             {
                 arcNum = ArchFuncs.GetFileListInArc(arcFile, this.aSet.ArcSortType, ref this.arcItems);
-                if (arcNum == 2)
+                if (arcNum == ArchFuncs.RET_NOFILE)
                 {
                     Form_MsgBox.Show((Form) this.pictBox.Parent, "ファイルが見つかりません" + Environment.NewLine + " >> " + arcFile.Name, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return false;
                 }
-                if (arcNum != 0)
+                if (arcNum != ArchFuncs.RET_OK)
                 {
                     Form_MsgBox.Show((Form) this.pictBox.Parent, "圧縮ファイルの展開に失敗しました : " + arcNum.ToString() + Environment.NewLine + " >> " + arcFile.Name, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return false;
@@ -706,7 +706,7 @@ namespace FilerApp
                 return false;
             }
             this.setHistCursorCurrent();
-            this._currentMode = 1;
+            this._currentMode = MODE_ARCHIVE;
             this.cursorPos = 0;
             this.isSubDir = 1;
             this.showFiles(0);
@@ -715,13 +715,13 @@ namespace FilerApp
 
         public void sortFiles()
         {
-            int num = ( this.vSet.fileSortType & 15);
-            int num2 = (this.vSet.fileSortType & (0x10));
-            int num3 = (this.vSet.fileSortType & (0x20));
+            int num = (this.vSet.fileSortType & Def.SORT_MASK);
+            int num2 = (this.vSet.fileSortType & Def.SORT_FLAG_REV);
+            int num3 = (this.vSet.fileSortType & Def.SORT_FLAG_ATTR);
             this.items.Clear();
             switch (num)
             {
-                case 1:
+                case Def.SORT_EXT:
                     if (num2 != 0)
                     {
                         if (num3 != 0)
@@ -747,7 +747,7 @@ namespace FilerApp
                     }
                     return;
 
-                case 2:
+                case Def.SORT_SIZE:
                     if (num2 != 0)
                     {
                         if (num3 != 0)
@@ -773,7 +773,7 @@ namespace FilerApp
                     }
                     return;
 
-                case 3:
+                case Def.SORT_DATE:
                     if (num2 != 0)
                     {
                         if (num3 != 0)
@@ -799,7 +799,7 @@ namespace FilerApp
                     }
                     return;
 
-                case 0:
+                case Def.SORT_NAME:
                 default:
                     if (num2 != 0)
                     {
@@ -838,16 +838,16 @@ namespace FilerApp
             brush.Dispose();
             switch (this._currentMode)
             {
-                case 0:
+                case MODE_NORMAL:
                     this.showFilesNormal(defCurPos);
                     break;
 
-                case 1:
+                case MODE_ARCHIVE:
                     this.showFilesArc();
                     break;
 
-                case 2:
-                case 3:
+                case MODE_FIND_EXEC:
+                case MODE_FIND_RESULT:
                     this.showFilesSearch();
                     break;
             }
@@ -909,15 +909,15 @@ namespace FilerApp
             {
                 if (this.topLineItemPos > this.cursorPos)
                 {
-                    this.topLineItemPos = this.cursorPos - 3;
+                    this.topLineItemPos = this.cursorPos - Def.LIST_SCROLL_TH;
                     if (this.topLineItemPos < 0)
                     {
                         this.topLineItemPos = 0;
                     }
                 }
-                else if ((this.topLineItemPos + this.LineNum) < (this.cursorPos + 3))
+                else if ((this.topLineItemPos + this.LineNum) < (this.cursorPos + Def.LIST_SCROLL_TH))
                 {
-                    this.topLineItemPos = (this.cursorPos - this.LineNum) + 3;
+                    this.topLineItemPos = (this.cursorPos - this.LineNum) + Def.LIST_SCROLL_TH;
                 }
             }
             else if (((this.firstColumnNum == 0) || ((this.firstColumnNum * this.LineNum) > this.cursorPos)) || (((this.firstColumnNum + this.fullShownColumns) * this.LineNum) <= this.cursorPos) || (((this.firstColumnNum + this.fullShownColumns) * this.LineNum) > (this.items.Count + this.LineNum)))
@@ -948,7 +948,7 @@ namespace FilerApp
                 }
                 if (this.vSet.singleColUse)
                 {
-                    this.drawItemOneLine(0, itemList, true);
+                    this.drawItemOneLine(MODE_NORMAL, itemList, true);
                     this.drawScrollBar();
                 }
                 else
@@ -998,7 +998,7 @@ namespace FilerApp
             {
                 itemList.Add(j);
             }
-            this.drawItemOneLine(1, itemList, false);
+            this.drawItemOneLine(MODE_ARCHIVE, itemList, false);
             this.drawScrollBar();
             this.pictBox.Image = this.canvas[this.curCanvas];
         }
@@ -1051,16 +1051,16 @@ namespace FilerApp
             this.cursorPos = this.findFilesLastPos;
             this.isSubDir = 1;
             this.topLineItemPos = 0;
-            if ((this.topLineItemPos + this.LineNum) < (this.cursorPos + 3))
+            if ((this.topLineItemPos + this.LineNum) < (this.cursorPos + Def.LIST_SCROLL_TH))
             {
-                this.topLineItemPos = (this.cursorPos - this.LineNum) + 3;
+                this.topLineItemPos = (this.cursorPos - this.LineNum) + Def.LIST_SCROLL_TH;
             }
             List<int> itemList = new List<int>(this.findFiles.Count + this.isSubDir);
             for (int j = 0; j < (this.findFiles.Count + this.isSubDir); j++)
             {
                 itemList.Add(j);
             }
-            this.drawItemOneLine(3, itemList, false);
+            this.drawItemOneLine(MODE_FIND_RESULT, itemList, false);
             this.drawScrollBar();
             this.pictBox.Image = this.canvas[this.curCanvas];
         }
@@ -1228,11 +1228,11 @@ namespace FilerApp
             string str2 = null;
             switch (mode)
             {
-                case 0:
+                case MODE_NORMAL:
                     num4 = this.items.Count + this.isSubDir;
                     break;
 
-                case 1:
+                case MODE_ARCHIVE:
                     num4 = this.arcItems.Count + this.isSubDir;
                     break;
 
@@ -1271,7 +1271,7 @@ namespace FilerApp
                         SetBkColor(hdc, ColorTranslator.ToWin32(this.vSet.colBack));
                         if ((num12 >= this.isSubDir) && (num12 < num4))
                         {
-                            if (((mode == 0) && this.SelItems.Contains(this.items[num12 - this.isSubDir])) || ((mode == 1) && this.arcSelItems.Contains(this.arcItems[num12 - this.isSubDir])))
+                            if (((mode == MODE_NORMAL) && this.SelItems.Contains(this.items[num12 - this.isSubDir])) || ((mode == MODE_ARCHIVE) && this.arcSelItems.Contains(this.arcItems[num12 - this.isSubDir])))
                             {
                                 TextOut(hdc, x, y, this.vSet.selMark, this.vSet.markLen);
                             }
@@ -1295,11 +1295,11 @@ namespace FilerApp
                     {
                         front = this.vSet.colFileDir;
                     }
-                    else if (mode == 0)
+                    else if (mode == MODE_NORMAL)
                     {
                         this.getTextColor(num12, ref front);
                     }
-                    else if (mode == 1)
+                    else if (mode == MODE_ARCHIVE)
                     {
                         if (this.arcItems[num12 - this.isSubDir].isDir)
                         {
@@ -1337,7 +1337,7 @@ namespace FilerApp
                     TextOut(hdc, x, y, str, num);
                     if (num12 < this.isSubDir)
                     {
-                        if ((mode == 0) || (mode == 1))
+                        if ((mode == MODE_NORMAL) || (mode == MODE_ARCHIVE))
                         {
                             TextOut(hdc, x, y, "<..>", 4);
                         }
@@ -1350,7 +1350,7 @@ namespace FilerApp
                     }
                     if (num12 <= (num4 - 1))
                     {
-                        if (mode == 0)
+                        if (mode == MODE_NORMAL)
                         {
                             if (num12 < (this.itemDirs.Count + this.isSubDir))
                             {
@@ -1387,7 +1387,7 @@ namespace FilerApp
                                 TextOut(hdc, x, y, text, text.Length);
                             }
                         }
-                        else if (mode == 1)
+                        else if (mode == MODE_ARCHIVE)
                         {
                             if (this.arcItems[num12 - this.isSubDir].isDir)
                             {
@@ -1412,9 +1412,9 @@ namespace FilerApp
                             if (this.arcItems[num12 - this.isSubDir].time.HasValue)
                             {
                                 text = this.arcItems[num12 - this.isSubDir].time.Value.ToString("yy/MM/dd HH:mm:ss");
-                                TextOut(hdc, x, y, text, 0x11);
+                                TextOut(hdc, x, y, text, 17);
                             }
-                            x += 0x13 * this.itemChSize.Width;
+                            x += 19 * this.itemChSize.Width;
                             TextOut(hdc, x, y, this.arcItems[num12 - this.isSubDir].path, this.arcItems[num12 - this.isSubDir].path.Length);
                         }
                         else
@@ -1443,7 +1443,7 @@ namespace FilerApp
                             }
                             text = this.findFiles[num12 - this.isSubDir].LastWriteTime.ToString("yy/MM/dd HH:mm:ss");
                             TextOut(hdc, x, y, text, text.Length);
-                            x += 0x13 * this.itemChSize.Width;
+                            x += 19 * this.itemChSize.Width;
                             text = this.findFiles[num12 - this.isSubDir].FullName.Substring(str2.Length);
                             text = text.Substring(0, text.Length - this.findFiles[num12 - this.isSubDir].Name.Length);
                             TextOut(hdc, x, y, text, text.Length);
@@ -1483,15 +1483,15 @@ namespace FilerApp
         {
             switch (this._currentMode)
             {
-                case 0:
+                case MODE_NORMAL:
                     this.moveCursorNormal(newCursorPos);
                     break;
 
-                case 1:
+                case MODE_ARCHIVE:
                     this.moveCursorArc(newCursorPos);
                     break;
 
-                case 3:
+                case MODE_FIND_RESULT:
                     this.moveCursorSearch(newCursorPos);
                     break;
             }
@@ -1506,20 +1506,20 @@ namespace FilerApp
             {
                 int num2;
                 int topLineItemPos = this.topLineItemPos;
-                if (newCursorPos < (this.topLineItemPos + 3))
+                if (newCursorPos < (this.topLineItemPos + Def.LIST_SCROLL_TH))
                 {
-                    topLineItemPos = newCursorPos - 3;
+                    topLineItemPos = newCursorPos - Def.LIST_SCROLL_TH;
                     if (topLineItemPos < 0)
                     {
                         topLineItemPos = 0;
                     }
                 }
-                else if (newCursorPos > ((this.topLineItemPos + this.LineNum) - 3))
+                else if (newCursorPos > ((this.topLineItemPos + this.LineNum) - Def.LIST_SCROLL_TH))
                 {
-                    topLineItemPos = newCursorPos - (this.LineNum - 3);
-                    if (topLineItemPos > (this.items.Count - (this.LineNum - 3)))
+                    topLineItemPos = newCursorPos - (this.LineNum - Def.LIST_SCROLL_TH);
+                    if (topLineItemPos > (this.items.Count - (this.LineNum - Def.LIST_SCROLL_TH)))
                     {
-                        topLineItemPos = this.items.Count - (this.LineNum - 3);
+                        topLineItemPos = this.items.Count - (this.LineNum - Def.LIST_SCROLL_TH);
                     }
                 }
                 num2 = this.topLineItemPos - topLineItemPos;
@@ -1574,7 +1574,7 @@ namespace FilerApp
             itemList.Add(newCursorPos);
             if (this.vSet.singleColUse)
             {
-                this.drawItemOneLine(0, itemList, true);
+                this.drawItemOneLine(MODE_NORMAL, itemList, true);
             }
             else
             {
@@ -1586,20 +1586,20 @@ namespace FilerApp
         {
             int num2;
             int topLineItemPos = this.topLineItemPos;
-            if (newCursorPos < (this.topLineItemPos + 3))
+            if (newCursorPos < (this.topLineItemPos + Def.LIST_SCROLL_TH))
             {
-                topLineItemPos = newCursorPos - 3;
+                topLineItemPos = newCursorPos - Def.LIST_SCROLL_TH;
                 if (topLineItemPos < 0)
                 {
                     topLineItemPos = 0;
                 }
             }
-            else if (newCursorPos > ((this.topLineItemPos + this.LineNum) - 3))
+            else if (newCursorPos > ((this.topLineItemPos + this.LineNum) - Def.LIST_SCROLL_TH))
             {
-                topLineItemPos = newCursorPos - (this.LineNum - 3);
-                if (topLineItemPos > (this.arcItems.Count - (this.LineNum - 3)))
+                topLineItemPos = newCursorPos - (this.LineNum - Def.LIST_SCROLL_TH);
+                if (topLineItemPos > (this.arcItems.Count - (this.LineNum - Def.LIST_SCROLL_TH)))
                 {
-                    topLineItemPos = this.arcItems.Count - (this.LineNum - 3);
+                    topLineItemPos = this.arcItems.Count - (this.LineNum - Def.LIST_SCROLL_TH);
                 }
             }
             num2 = this.topLineItemPos - topLineItemPos;
@@ -1628,7 +1628,7 @@ namespace FilerApp
                 }
             }
             itemList.Add(this.cursorPos);
-            this.drawItemOneLine(1, itemList, true);
+            this.drawItemOneLine(MODE_ARCHIVE, itemList, true);
             this.drawScrollBar();
         }
 
@@ -1636,20 +1636,20 @@ namespace FilerApp
         {
             int num2;
             int topLineItemPos = this.topLineItemPos;
-            if (newCursorPos < (this.topLineItemPos + 3))
+            if (newCursorPos < (this.topLineItemPos + Def.LIST_SCROLL_TH))
             {
-                topLineItemPos = newCursorPos - 3;
+                topLineItemPos = newCursorPos - Def.LIST_SCROLL_TH;
                 if (topLineItemPos < 0)
                 {
                     topLineItemPos = 0;
                 }
             }
-            else if (newCursorPos > ((this.topLineItemPos + this.LineNum) - 3))
+            else if (newCursorPos > ((this.topLineItemPos + this.LineNum) - Def.LIST_SCROLL_TH))
             {
-                topLineItemPos = newCursorPos - (this.LineNum - 3);
-                if (topLineItemPos > (this.findFiles.Count - (this.LineNum - 3)))
+                topLineItemPos = newCursorPos - (this.LineNum - Def.LIST_SCROLL_TH);
+                if (topLineItemPos > (this.findFiles.Count - (this.LineNum - Def.LIST_SCROLL_TH)))
                 {
-                    topLineItemPos = this.findFiles.Count - (this.LineNum - 3);
+                    topLineItemPos = this.findFiles.Count - (this.LineNum - Def.LIST_SCROLL_TH);
                 }
             }
             num2 = this.topLineItemPos - topLineItemPos;
@@ -1679,7 +1679,7 @@ namespace FilerApp
             }
             itemList.Add(this.cursorPos);
             this.findFilesLastPos = this.cursorPos;
-            this.drawItemOneLine(3, itemList, false);
+            this.drawItemOneLine(MODE_FIND_RESULT, itemList, false);
             this.drawScrollBar();
         }
 
@@ -1715,15 +1715,15 @@ namespace FilerApp
             {
                 switch (this.getAttrType(this.items[pos - this.isSubDir]))
                 {
-                    case 0:
+                    case Def.ATTR_SYSTEM:
                         front = this.vSet.colFileSystem;
                         break;
 
-                    case 1:
+                    case Def.ATTR_HIDDEN:
                         front = this.vSet.colFileHide;
                         break;
 
-                    case 2:
+                    case Def.ATTR_READONLY:
                         front = this.vSet.colFileRead;
                         break;
 
@@ -1744,7 +1744,7 @@ namespace FilerApp
         private void drawScrollBar()
         {
             int num = 0;
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 if (this.vSet.singleColUse)
                 {
@@ -1793,7 +1793,7 @@ namespace FilerApp
                     brush2.Dispose();
                 }
             }
-            else if (this._currentMode == 1)
+            else if (this._currentMode == MODE_ARCHIVE)
             {
                 Rectangle rectangle3 = new Rectangle(this.pictBox.Width - this.vSet.filesPadTop, 0, this.vSet.filesPadTop, this.pictBox.Height);
                 SolidBrush brush3 = new SolidBrush(this.vSet.colBack);
@@ -1812,7 +1812,7 @@ namespace FilerApp
                 }
                 brush3.Dispose();
             }
-            else if ((this._currentMode == 2) || (this._currentMode == 3))
+            else if ((this._currentMode == MODE_FIND_EXEC) || (this._currentMode == MODE_FIND_RESULT))
             {
                 Rectangle rectangle4 = new Rectangle(this.pictBox.Width - this.itemChSize.Width, 0, this.itemChSize.Width, this.pictBox.Height);
                 SolidBrush brush4 = new SolidBrush(this.vSet.colBack);
@@ -1838,7 +1838,7 @@ namespace FilerApp
         public int execSearchMode(string str)
         {
             this.incSerchMatchList.Clear();
-            if (this._currentMode == 1)
+            if (this._currentMode == MODE_ARCHIVE)
             {
                 for (int i = 0; i < this.arcItems.Count; i++)
                 {
@@ -1849,7 +1849,7 @@ namespace FilerApp
                 }
                 
             }
-            else if (this._currentMode == 3)
+            else if (this._currentMode == MODE_FIND_RESULT)
             {
                 for (int j = 0; j < this.findFiles.Count; j++)
                 {
@@ -1920,7 +1920,7 @@ namespace FilerApp
 
         private void selectItem(int pos)
         {
-            if (this._currentMode == 1)
+            if (this._currentMode == MODE_ARCHIVE)
             {
                 if ((pos >= this.isSubDir) && (this.arcItems.Count + this.isSubDir) > pos)
                 {
@@ -1937,7 +1937,7 @@ namespace FilerApp
                     }
                 }
             }
-            else if (this._currentMode == 0)
+            else if (this._currentMode == MODE_NORMAL)
             {
                 if ((pos >= this.isSubDir) && ((this.items.Count + this.isSubDir) > pos))
                 {
@@ -1959,7 +1959,7 @@ namespace FilerApp
         private void drawSelect(int pos, bool isSet, IntPtr hDC)
         {
             int x, y;
-            if ((this._currentMode == 0) && !this.vSet.singleColUse)
+            if ((this._currentMode == MODE_NORMAL) && !this.vSet.singleColUse)
             {
                 x = this.LineLenPix * ((pos / this.LineNum) - this.firstColumnNum);
                 if (x < 0 || x >= this.pictBoxSize.Width)
@@ -1982,7 +1982,7 @@ namespace FilerApp
             {
                 if (hDC == IntPtr.Zero)
                 {
-                    TextRenderer.DrawText(this.g[this.curCanvas], this.vSet.selMark, this.itemFont, bounds, this.vSet.colSelect, TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine | TextFormatFlags.NoPadding);
+                    TextRenderer.DrawText(this.g[this.curCanvas], this.vSet.selMark, this.itemFont, bounds, this.vSet.colSelect, itemTextFlags);
                 }
                 else
                 {
@@ -2000,11 +2000,11 @@ namespace FilerApp
         public void selectCurrentItem(bool withShift)
         {
             int num;
-            if (this._currentMode == 1)
+            if (this._currentMode == MODE_ARCHIVE)
             {
                 num = this.arcItems.Count;
             }
-            else if (this._currentMode == 0)
+            else if (this._currentMode == MODE_NORMAL)
             {
                 num = this.items.Count;
             }
@@ -2039,7 +2039,7 @@ namespace FilerApp
 
         public void selectAllItem(int mode = 0)
         {
-            if (this._currentMode == 1)
+            if (this._currentMode == MODE_ARCHIVE)
             {
                 if (this.arcSelItems.Count != 0)
                 {
@@ -2052,7 +2052,7 @@ namespace FilerApp
                     this.drawSelectAll(true, false, 0);
                 }
             }
-            else if (this._currentMode == 0)
+            else if (this._currentMode == MODE_NORMAL)
             {
                 if (this.SelItems.Count != 0)
                 {
@@ -2092,14 +2092,14 @@ namespace FilerApp
                 IntPtr ptr3 = SelectObject(hdc, hgdiobj);
                 SetTextColor(hdc, ColorTranslator.ToWin32(this.vSet.colSelect));
                 SetBkColor(hdc, ColorTranslator.ToWin32(this.vSet.colBack));
-                if (this._currentMode == 1)
+                if (this._currentMode == MODE_ARCHIVE)
                 {
                     for (int i = 0; i < this.arcSelItems.Count; i++)
                     {
                         this.drawSelect(i + this.isSubDir, true, hdc);
                     }
                 }
-                else if (this._currentMode == 0)
+                else if (this._currentMode == MODE_NORMAL)
                 {
                     if (mode == 1)
                     {
@@ -2123,7 +2123,7 @@ namespace FilerApp
             {
                 int x = 0;
                 SolidBrush brush = new SolidBrush(this.vSet.colBack);
-                if ((this._currentMode == 0) && !this.vSet.singleColUse)
+                if ((this._currentMode == MODE_NORMAL) && !this.vSet.singleColUse)
                 {
                     for (int m = 0; m < this.partShownColumns; m++)
                     {
@@ -2148,7 +2148,7 @@ namespace FilerApp
         public string[] getSelectedFilesPath(Point p)
         {
             List<string> list = new List<string>();
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 if (this.SelItems.Count != 0)
                 {
@@ -2173,17 +2173,17 @@ namespace FilerApp
         {
             if ((fi.Attributes & FileAttributes.System) != 0)
             {
-                return 0;
+                return Def.ATTR_SYSTEM;
             }
             if ((fi.Attributes & FileAttributes.Hidden) != 0)
             {
-                return 1;
+                return Def.ATTR_HIDDEN;
             }
             if ((fi.Attributes & FileAttributes.ReadOnly) != 0)
             {
-                return 2;
+                return Def.ATTR_READONLY;
             }
-            return 3;
+            return Def.ATTR_NORMAL;
         }
 
         public string getAttrString(FileAttributes attr)
@@ -2227,7 +2227,7 @@ namespace FilerApp
         public void getCurrentFileInfo(out string Path, out string FileName, out long size, out DateTime time, out FileAttributes attr)
         {
             int index = this.cursorPos - this.isSubDir;
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 Path = this.currentPath;
                 if ((this.items.Count == 0) && (this.isSubDir == 0))
@@ -2266,7 +2266,7 @@ namespace FilerApp
                     attr = this.items[index].Attributes;
                 }
             }
-            else if (this._currentMode == 1)
+            else if (this._currentMode == MODE_ARCHIVE)
             {
                 Path = this.currentArcFile.FullName;
                 if (this.cursorPos < this.isSubDir)
@@ -2292,7 +2292,7 @@ namespace FilerApp
                     attr = this.arcItems[index].attr;
                 }
             }
-            else if (this._currentMode == 3)
+            else if (this._currentMode == MODE_FIND_RESULT)
             {
                 Path = this.findFilesPath;
                 if (this.cursorPos < this.isSubDir)
@@ -2401,7 +2401,7 @@ namespace FilerApp
 
         public void getSelectedItemInfo(out int itemNum, out long itemSize)
         {
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 itemNum = this.SelItems.Count;
                 itemSize = 0L;
@@ -2413,7 +2413,7 @@ namespace FilerApp
                     }
                 }
             }
-            else if (this._currentMode == 1)
+            else if (this._currentMode == MODE_ARCHIVE)
             {
                 itemNum = this.arcSelItems.Count;
                 itemSize = 0L;
@@ -2434,7 +2434,7 @@ namespace FilerApp
 
         public void getAllItemInfo(out int itemNum, out long itemSize)
         {
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 itemNum = this.itemFiles.Count;
                 itemSize = 0L;
@@ -2447,7 +2447,7 @@ namespace FilerApp
                 }
                 itemNum = this.items.Count;
             }
-            else if (this._currentMode == 1)
+            else if (this._currentMode == MODE_ARCHIVE)
             {
                 itemNum = this.arcItems.Count;
                 itemSize = 0L;
@@ -2459,7 +2459,7 @@ namespace FilerApp
                     }
                 }
             }
-            else if (this._currentMode == 3)
+            else if (this._currentMode == MODE_FIND_RESULT)
             {
                 itemNum = this.findFiles.Count;
                 itemSize = -1L;
@@ -2476,7 +2476,7 @@ namespace FilerApp
             StringBuilder builder = new StringBuilder();
             switch (this.currentMode)
             {
-                case 0:
+                case MODE_NORMAL:
                     builder.AppendLine("===== PATH: " + this.currentPath + " =====");
                     for (int i = 0; i < this.items.Count; i++)
                     {
@@ -2484,7 +2484,7 @@ namespace FilerApp
                     }
                     break;
 
-                case 1:
+                case MODE_ARCHIVE:
                     builder.AppendLine("===== ArcFile: " + this.currentArcFile.FullName + " =====");
                     for (int j = 0; j < this.arcItems.Count; j++)
                     {
@@ -2501,8 +2501,8 @@ namespace FilerApp
                     }
                     break;
 
-                case 2:
-                case 3:
+                case MODE_FIND_EXEC:
+                case MODE_FIND_RESULT:
                     builder.AppendLine("===== Search: Path=" + this.findFilesPath + " / Str=" + this.findFilesStr + " =====");
                     for (int k = 0; k < this.findFiles.Count; k++)
                     {
@@ -2520,7 +2520,7 @@ namespace FilerApp
             list.AddRange(this.histPath);
             for (int i = 0; i < list.Count; i++)
             {
-                if ((list[i].mode != 0) || ((i != 0) && list[i].path.Equals(list[i - 1].path)))     //重複した履歴は除外する。
+                if ((list[i].mode != MODE_NORMAL) || ((i != 0) && list[i].path.Equals(list[i - 1].path)))     //重複した履歴は除外する。
                 {
                     if (index > i)
                     {
@@ -2540,12 +2540,12 @@ namespace FilerApp
 
         public int setHistCursorCurrent()
         {
-            if (this._currentMode == 1)
+            if (this._currentMode == MODE_ARCHIVE)
             {
                 this.histCursor.Set(this.currentPath, this.currentArcFile.Name);
                 return 0;
             }
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 if (this.cursorPos < this.isSubDir)
                 {
@@ -2582,11 +2582,11 @@ namespace FilerApp
             if ((this.histPath.Count == 0) || ((this.histPath[this.histPathPtr].mode != mode) || (this.histPath[this.histPathPtr].path != path)))
             {
                 this.histPath.RemoveRange(0, this.histPathPtr);
-                if (mode == 3)
+                if (mode == MODE_FIND_RESULT)
                 {
                     for (int i = 0; i < this.histPath.Count; i++)
                     {
-                        if (this.histPath[i].mode == 3)
+                        if (this.histPath[i].mode == MODE_FIND_RESULT)
                         {
                             if ((i > 0) && (((i + 1) < this.histPath.Count) && ((this.histPath[i - 1].mode == this.histPath[i + 1].mode) && (this.histPath[i - 1].path == this.histPath[i + 1].path))))
                             {
@@ -2630,12 +2630,12 @@ namespace FilerApp
         private void gotoHistPath(HistPathData hist)
         {
             this.setHistCursorCurrent();
-            if (hist.mode == 3)
+            if (hist.mode == MODE_FIND_RESULT)
             {
-                this._currentMode = 3;
+                this._currentMode = MODE_FIND_RESULT;
                 this.currentPath = hist.path;
             }
-            else if (hist.mode == 1)
+            else if (hist.mode == MODE_ARCHIVE)
             {
                 FileInfo arcFile = new FileInfo(hist.path);
                 if (!this.updateFilesArc(arcFile))
@@ -2643,17 +2643,17 @@ namespace FilerApp
                     this.removeHistPath(hist.mode, hist.path);
                     return;
                 }
-                this._currentMode = 1;
+                this._currentMode = MODE_ARCHIVE;
                 this.currentPath = arcFile.DirectoryName;
             }
             else
             {
-                if (this.updateFiles(hist.path, 1) == 0)
+                if (this.updateFiles(hist.path, Def.LIST_HIST_TIME) == 0)
                 {
                     this.removeHistPath(hist.mode, hist.path);
                     return;
                 }
-                this._currentMode = 0;
+                this._currentMode = MODE_NORMAL;
             }
             this.showFiles(0);
             this.updateDriveButtonColor(-1);
@@ -2717,11 +2717,11 @@ namespace FilerApp
                 contextMenu.Items[0].Text = contextMenu.Items[0].Text + "(戻る)";
                 for (int i = this.histPathPtr + 1; i < this.histPath.Count; i++)
                 {
-                    if (this.histPath[i].mode == 3)
+                    if (this.histPath[i].mode == MODE_FIND_RESULT)
                     {
                         list.Add(new ToolStripMenuItem("検索[" + this.findFilesStr + "]> " + this.histPath[i].path, null, eventHandler, i.ToString()));
                     }
-                    else if (this.histPath[i].mode == 1)
+                    else if (this.histPath[i].mode == MODE_ARCHIVE)
                     {
                         list.Add(new ToolStripMenuItem("圧縮> " + this.histPath[i].path, null, eventHandler, i.ToString()));
                     }
@@ -2740,11 +2740,11 @@ namespace FilerApp
                 contextMenu.Items[0].Text = contextMenu.Items[0].Text + "(進む)";
                 for (int j = this.histPathPtr - 1; j >= 0; j--)
                 {
-                    if (this.histPath[j].mode == 3)
+                    if (this.histPath[j].mode == MODE_FIND_RESULT)
                     {
                         list.Add(new ToolStripMenuItem("検索[" + this.findFilesStr + "]> " + this.histPath[j].path, null, eventHandler, j.ToString()));
                     }
-                    else if (this.histPath[j].mode == 1)
+                    else if (this.histPath[j].mode == MODE_ARCHIVE)
                     {
                         list.Add(new ToolStripMenuItem("圧縮> " + this.histPath[j].path, null, eventHandler, j.ToString()));
                     }
@@ -2761,11 +2761,11 @@ namespace FilerApp
 
         public DialogResult showFindDialog(string curDir)
         {
-            if (this._currentMode != 0)
+            if (this._currentMode != MODE_NORMAL)
             {
                 return DialogResult.Cancel;
             }
-            if (!Def.IsExist(0, curDir, this.iSet.TH_IsExistTimeout))
+            if (!Def.IsExist(Def.DIR, curDir, this.iSet.TH_IsExistTimeout))
             {
                 return DialogResult.Cancel;
             }
@@ -2777,8 +2777,8 @@ namespace FilerApp
             {
                 this.findFilesLastPos = 0;
                 this.setHistCursorCurrent();
-                this._currentMode = 2;
-                this.setHistPath(3, null);
+                this._currentMode = MODE_FIND_EXEC;
+                this.setHistPath(MODE_FIND_RESULT, null);
                 this.findFiles.Clear();
                 this.findFilesDrawnNum = 0;
                 files.getResult(out this.findFilesStr, out this.findFilesTarget, out this.aSet.FindTargetPreSetting);
@@ -2791,8 +2791,8 @@ namespace FilerApp
                     Left = (this.pictBox.Parent.Left + this.pictBox.Left) + this.vSet.ofstX
                 };
                 exec.ShowDialog(this.pictBox.Parent);
-                this._currentMode = 3;
-                this.setHistPath(3, curDir);
+                this._currentMode = MODE_FIND_RESULT;
+                this.setHistPath(MODE_FIND_RESULT, curDir);
                 exec.Dispose();
             }
             files.Dispose();
@@ -2810,7 +2810,7 @@ namespace FilerApp
                     itemList.Add(i);
                 }
                 this.findFilesDrawnNum = count;
-                this.drawItemOneLine(2, itemList, false);
+                this.drawItemOneLine(MODE_FIND_EXEC, itemList, false);
                 this.drawScrollBar();
                 this.pictBox.Image = this.canvas[this.curCanvas];
             }
@@ -2818,17 +2818,17 @@ namespace FilerApp
 
         private void exitSearchMode(string path = null)
         {
-            this._currentMode = 0;
+            this._currentMode = MODE_NORMAL;
             if (path != null)
             {
-                this.updateFiles(path, 1);
+                this.updateFiles(path, Def.LIST_HIST_TIME);
                 this.showFiles(0);
             }
         }
 
         public void showMakeDirDialog()
         {
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 Form_MsgBoxText viewer = new Form_MsgBoxText("フォルダ作成", "作成フォルダ名", "", -1, 0) {
                     StartPosition = FormStartPosition.Manual,
@@ -2869,7 +2869,7 @@ namespace FilerApp
             DirectoryInfo info = new DirectoryInfo(this.currentPath);
             this.itemDirs.Clear();
             this.itemDirs = info.GetDirectories().ToList<DirectoryInfo>();
-            this.updateFiles(this.currentPath, 0);
+            this.updateFiles(this.currentPath, Def.LIST_NOUPDATE);
             this.showFiles(0);
             return true;
         }
@@ -2877,7 +2877,7 @@ namespace FilerApp
         public DialogResult showRenameDialog(bool wShift = false)
         {
             string newName;
-            if (this._currentMode != 0)
+            if (this._currentMode != MODE_NORMAL)
             {
                 return DialogResult.Cancel;
             }
@@ -2982,7 +2982,7 @@ namespace FilerApp
                     return DialogResult.Cancel;
                 }
             }
-            this.updateFiles(this.currentPath, 3);
+            this.updateFiles(this.currentPath, Def.LIST_GET_FORCE);
             this.showFiles(this.cursorPos);
             return DialogResult.OK;
         }
@@ -3081,11 +3081,11 @@ namespace FilerApp
 
         public DialogResult showCopyDialog()
         {
-            if (this._currentMode == 1)
+            if (this._currentMode == MODE_ARCHIVE)
             {
                 return this.fileCopyArc();
             }
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 return this.fileCopyNormal();
             }
@@ -3149,7 +3149,7 @@ namespace FilerApp
             {
                 return result;
             }
-            this.updateFiles(this.currentPath, 3);
+            this.updateFiles(this.currentPath, Def.LIST_GET_FORCE);
             this.showFiles(this.cursorPos);
             return result;
         }
@@ -3196,7 +3196,7 @@ namespace FilerApp
 
         public void copyFromDragDrop(string[] files)
         {
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 Form owner = (Form) this.pictBox.Parent;
                 if (Form_MsgBox.Show(owner, "ファイルを " + this.currentPath + " にコピーします" + Environment.NewLine + "よろしいですか？", "Drag & Drop", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.No)
@@ -3210,7 +3210,7 @@ namespace FilerApp
                     List<FileSystemInfo> selItems = new List<FileSystemInfo>();
                     Parallel.ForEach<string>(files, delegate(string p)
                     {
-                        if (Def.IsExist(1, p, this.iSet.TH_IsExistTimeout))
+                        if (Def.IsExist(Def.FILE, p, this.iSet.TH_IsExistTimeout))
                         {
                             FileInfo item = new FileInfo(p);
                             lock (selItems)
@@ -3218,7 +3218,7 @@ namespace FilerApp
                                 selItems.Add(item);
                             }
                         }
-                        else if (Def.IsExist(0, p, this.iSet.TH_IsExistTimeout))
+                        else if (Def.IsExist(Def.DIR, p, this.iSet.TH_IsExistTimeout))
                         {
                             DirectoryInfo info2 = new DirectoryInfo(p);
                             lock (selItems)
@@ -3239,7 +3239,7 @@ namespace FilerApp
                         progress.Dispose();
                         this.histAccessDir.Set(tDir);
                         this.setHistCursorCurrent();
-                        this.updateFiles(this.currentPath, 3);
+                        this.updateFiles(this.currentPath, Def.LIST_GET_FORCE);
                         this.showFiles(0);
                     }
                     else
@@ -3253,7 +3253,7 @@ namespace FilerApp
         public DialogResult showDeleteDialog()
         {
             DialogResult result;
-            if (this._currentMode != 0)
+            if (this._currentMode != MODE_NORMAL)
             {
                 return DialogResult.Cancel;
             }
@@ -3292,7 +3292,7 @@ namespace FilerApp
             }
             this.SelItems.Clear();
             this.drawSelectAll(false, true, 0);
-            this.updateFiles(this.currentPath, 3);
+            this.updateFiles(this.currentPath, Def.LIST_GET_FORCE);
             this.showFiles(this.cursorPos);
             return result;
         }
@@ -3300,7 +3300,7 @@ namespace FilerApp
         public DialogResult showMoveDialog()
         {
             DialogResult result;
-            if (this._currentMode != 0)
+            if (this._currentMode != MODE_NORMAL)
             {
                 return DialogResult.Cancel;
             }
@@ -3371,14 +3371,14 @@ namespace FilerApp
             {
                 return result;
             }
-            this.updateFiles(this.currentPath, 3);
+            this.updateFiles(this.currentPath, Def.LIST_GET_FORCE);
             this.showFiles(this.cursorPos);
             return result;
         }
 
         public void showMakeZipDialog()
         {
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 if ((this.SelItems.Count != 0) || (this.cursorPos >= this.isSubDir))
                 {
@@ -3412,7 +3412,7 @@ namespace FilerApp
                             };
                             progress.ShowDialog(this.pictBox.Parent);
                             progress.Dispose();
-                            this.updateFiles(this.currentPath, 3);
+                            this.updateFiles(this.currentPath, Def.LIST_GET_FORCE);
                             this.showFiles(this.cursorPos);
                         }
                         text.Dispose();
@@ -3424,7 +3424,7 @@ namespace FilerApp
 
         public void showChangeAttrDialog()
         {
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 if ((this.SelItems.Count != 0) || (this.cursorPos >= this.isSubDir))
                 {
@@ -3589,7 +3589,7 @@ namespace FilerApp
         public void showChangeTimeStampDialog()
         {
             int failNum;
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 if ((this.SelItems.Count != 0) || (this.cursorPos >= this.isSubDir))
                 {
@@ -3642,7 +3642,7 @@ namespace FilerApp
                         {
                             Form_MsgBox.Show((Form) this.pictBox.Parent, "一部のファイルでタイムスタンプ変更に失敗しました" + Environment.NewLine + "失敗数 = " + failNum.ToString(), "注意", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
-                        if ((this.vSet.fileSortType & 15) == 3)
+                        if ((this.vSet.fileSortType & Def.SORT_MASK) == Def.SORT_DATE)
                         {
                             this.setHistCursorCurrent();
                             this.sortFiles();
@@ -3936,7 +3936,7 @@ namespace FilerApp
                 return -1;
             }
             int num;
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 if (this.vSet.singleColUse)
                 {
@@ -3952,7 +3952,7 @@ namespace FilerApp
                 }
                 return num;
             }
-            if (this._currentMode == 1)
+            if (this._currentMode == MODE_ARCHIVE)
             {
                 num = this.topLineItemPos + ((p.Y - this.vSet.filesPadTop) / this.itemChSize.Height);
                 if (num >= (this.arcItems.Count + this.isSubDir))
@@ -3972,7 +3972,7 @@ namespace FilerApp
         public Point pos2point(int pos)
         {
             Point location = new Point(this.pictBox.Parent.Left + this.pictBox.Left + this.vSet.ofstX, this.pictBox.Parent.Top + this.pictBox.Top + this.vSet.ofstY);
-            if ((this._currentMode == 0) && !this.vSet.singleColUse)
+            if ((this._currentMode == MODE_NORMAL) && !this.vSet.singleColUse)
             {
                 location.Offset(((pos - (this.firstColumnNum * this.LineNum)) / this.LineNum) * this.LineLenPix + (this.LineLenPix / 2), ((pos - (this.firstColumnNum * this.LineNum)) % this.LineNum) * this.itemChSize.Height + (this.itemChSize.Height / 2));
             }
@@ -3989,14 +3989,14 @@ namespace FilerApp
             ArchFuncs funcs = new ArchFuncs();
             try
             {
-                funcs.Open(this.currentArcFile, 0, false);
+                funcs.Open(this.currentArcFile, Def.PASS_NONE, false);
                 funcs.SetExtractionOptions(false, true, true, false);
                 int index = funcs.CopyTo(this.arcItems[this.cursorPos - this.isSubDir].key, this.iSet.TempDataPath);
-                if (index == 3)
+                if (index == ArchFuncs.RET_CRYPT)
                 {
                     Form_MsgBox.Show((Form) this.pictBox.Parent, "パスワード付きのため閲覧できません", "確認", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
-                else if (index != 0)
+                else if (index != ArchFuncs.RET_OK)
                 {
                     Form_MsgBox.Show((Form) this.pictBox.Parent, "圧縮ファイルからの取り出しに失敗しました :" + index.ToString(), "確認", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
@@ -4016,12 +4016,12 @@ namespace FilerApp
 
         private void exitArcMode(string path = null)
         {
-            this._currentMode = 0;
+            this._currentMode = MODE_NORMAL;
             this.arcItems.Clear();
             this.arcSelItems.Clear();
             if (path != null)
             {
-                this.updateFiles(path, 1);
+                this.updateFiles(path, Def.LIST_HIST_TIME);
                 this.showFiles(0);
             }
         }
@@ -4040,11 +4040,11 @@ namespace FilerApp
         {
             int cursorPos = this.cursorPos;
             int num2;
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 num2 = (this.items.Count + this.isSubDir) - 1;
             }
-            else if (this._currentMode == 1)
+            else if (this._currentMode == MODE_ARCHIVE)
             {
                 num2 = (this.arcItems.Count + this.isSubDir) - 1;
             }
@@ -4057,7 +4057,7 @@ namespace FilerApp
                 switch (k)
                 {
                     case Keys.Prior:
-                        if ((this._currentMode == 0) && !this.vSet.singleColUse)
+                        if ((this._currentMode == MODE_NORMAL) && !this.vSet.singleColUse)
                         {
                             if ((this.cursorPos - (this.LineNum * this.partShownColumns)) > 0)
                             {
@@ -4079,7 +4079,7 @@ namespace FilerApp
                         break;
 
                     case Keys.Next:
-                        if ((this._currentMode == 0) && !this.vSet.singleColUse)
+                        if ((this._currentMode == MODE_NORMAL) && !this.vSet.singleColUse)
                         {
                             if ((this.cursorPos + (this.LineNum * this.partShownColumns)) > num2)
                             {
@@ -4101,7 +4101,7 @@ namespace FilerApp
                         break;
 
                     case Keys.Left:
-                        if (this._currentMode != 0)
+                        if (this._currentMode != MODE_NORMAL)
                         {
                             return;
                         }
@@ -4149,7 +4149,7 @@ namespace FilerApp
                         break;
 
                     case Keys.Right:
-                        if (this._currentMode != 0)
+                        if (this._currentMode != MODE_NORMAL)
                         {
                             return;
                         }
@@ -4280,7 +4280,7 @@ namespace FilerApp
         {
             FileInfo exec = null;
             string str = "";
-            if ((this._currentMode == 2) || (this._currentMode == 3))
+            if ((this._currentMode == MODE_FIND_EXEC) || (this._currentMode == MODE_FIND_RESULT))
             {
                 if (this.cursorPos < this.isSubDir)
                 {
@@ -4297,7 +4297,7 @@ namespace FilerApp
                     this.exitSearchMode(((FileInfo) this.findFiles[this.cursorPos - this.isSubDir]).DirectoryName);
                 }
             }
-            else if (this._currentMode == 1)
+            else if (this._currentMode == MODE_ARCHIVE)
             {
                 if (this.cursorPos < this.isSubDir)
                 {
@@ -4324,7 +4324,7 @@ namespace FilerApp
             else if (this.cursorPos < (this.itemDirs.Count + this.isSubDir))
             {
                 this.setHistCursorCurrent();
-                if (this.updateFiles(this.items[this.cursorPos - this.isSubDir].FullName, 1) != 0)
+                if (this.updateFiles(this.items[this.cursorPos - this.isSubDir].FullName, Def.LIST_HIST_TIME) != 0)
                 {
                     this.showFiles(0);
                 }
@@ -4339,16 +4339,16 @@ namespace FilerApp
                     Marshal.FinalReleaseComObject(shell);
                     return;
                 }
-                if (Def.IsExist(0, shortcut.TargetPath, this.iSet.TH_IsExistTimeout))
+                if (Def.IsExist(Def.DIR, shortcut.TargetPath, this.iSet.TH_IsExistTimeout))
                 {
                     this.setHistCursorCurrent();
-                    if (this.updateFiles(shortcut.TargetPath, 1) != 0)
+                    if (this.updateFiles(shortcut.TargetPath, Def.LIST_HIST_TIME) != 0)
                     {
                         this.showFiles(0);
                         this.updateDriveButtonColor(-1);
                     }
                 }
-                else if (Def.IsExist(1, shortcut.TargetPath, this.iSet.TH_IsExistTimeout))
+                else if (Def.IsExist(Def.FILE, shortcut.TargetPath, this.iSet.TH_IsExistTimeout))
                 {
                     if (isEnableExec)
                     {
@@ -4367,7 +4367,7 @@ namespace FilerApp
                 int index = this.cursorPos - this.isSubDir;
                 if (this.updateFilesArc((FileInfo) this.items[index]))
                 {
-                    this.setHistPath(1, this.items[index].FullName);
+                    this.setHistPath(MODE_ARCHIVE, this.items[index].FullName);
                 }
             }
             else if (isEnableExec)
@@ -4402,7 +4402,7 @@ namespace FilerApp
 
         public void execCurrentViaDialog()
         {
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 if (this.cursorPos >= this.isSubDir)
                 {
@@ -4423,14 +4423,14 @@ namespace FilerApp
             {
                 string file;
                 string currentDirectory;
-                if (this._currentMode == 0)
+                if (this._currentMode == MODE_NORMAL)
                 {
                     file = (this.cursorPos >= (this.itemDirs.Count + this.isSubDir)) ? this.items[this.cursorPos - this.isSubDir].Name : "";
                     currentDirectory = this.currentPath;
                 }
                 else
                 {
-                    if (this._currentMode != 3)
+                    if (this._currentMode != MODE_FIND_RESULT)
                     {
                         return;
                     }
@@ -4489,7 +4489,7 @@ namespace FilerApp
             {
                 string str;
                 string currentDirectory;
-                if (this._currentMode == 0)
+                if (this._currentMode == MODE_NORMAL)
                 {
                     if (this.cursorPos < this.isSubDir)
                     {
@@ -4502,14 +4502,14 @@ namespace FilerApp
                     str = this.items[this.cursorPos - this.isSubDir].FullName;
                     currentDirectory = this.currentPath;
                 }
-                else if (this._currentMode == 1)
+                else if (this._currentMode == MODE_ARCHIVE)
                 {
                     str = this.copyToTempFromArc();
                     if (String.IsNullOrEmpty(str))
                     {
                         return;
                     }
-                    if (!Def.IsExist(1, str, this.iSet.TH_IsExistTimeout))
+                    if (!Def.IsExist(Def.FILE, str, this.iSet.TH_IsExistTimeout))
                     {
                         return;
                     }
@@ -4517,7 +4517,7 @@ namespace FilerApp
                 }
                 else
                 {
-                    if (this._currentMode != 3)
+                    if (this._currentMode != MODE_FIND_RESULT)
                     {
                         return;
                     }
@@ -4580,7 +4580,7 @@ namespace FilerApp
 
         public void openByPictViewer(bool wShift = false)
         {
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 if (wShift)
                 {
@@ -4651,19 +4651,19 @@ namespace FilerApp
 
         public void gotoParentDir()
         {
-            if (this._currentMode == 1)
+            if (this._currentMode == MODE_ARCHIVE)
             {
                 this.exitArcMode(this.currentPath);
             }
-            else if (this._currentMode == 3)
+            else if (this._currentMode == MODE_FIND_RESULT)
             {
                 this.exitSearchMode(this.currentPath);
             }
-            else if ((this._currentMode == 0) && (this.isSubDir == 1))
+            else if ((this._currentMode == MODE_NORMAL) && (this.isSubDir == 1))
             {
                 this.setHistCursorCurrent();
                 DirectoryInfo info = new DirectoryInfo(this.currentPath);
-                if (this.updateFiles(info.Parent.FullName, 1) != 0)
+                if (this.updateFiles(info.Parent.FullName, Def.LIST_HIST_TIME) != 0)
                 {
                     this.histCursor.Set(info.Parent.FullName, info.Name);
                     this.showFiles(0);
@@ -4674,15 +4674,15 @@ namespace FilerApp
         public void changeDrive(string drive)
         {
             this.setHistCursorCurrent();
-            if (this._currentMode == 1)
+            if (this._currentMode == MODE_ARCHIVE)
             {
                 this.exitArcMode(null);
             }
-            else if (this._currentMode == 3)
+            else if (this._currentMode == MODE_FIND_RESULT)
             {
                 this.exitSearchMode(null);
             }
-            this.updateFiles(this.searchExistFolder(this.histCursor.GetLatestPath(drive), false), 1);
+            this.updateFiles(this.searchExistFolder(this.histCursor.GetLatestPath(drive), false), Def.LIST_HIST_TIME);
             this.showFiles(0);
             this.updateDriveButtonColor(-1);
         }
@@ -4691,16 +4691,16 @@ namespace FilerApp
         {
             path = new DirectoryInfo(path).FullName;
             this.setHistCursorCurrent();
-            if (this._currentMode == 1)
+            if (this._currentMode == MODE_ARCHIVE)
             {
                 this.exitArcMode(null);
             }
-            else if (this._currentMode == 3)
+            else if (this._currentMode == MODE_FIND_RESULT)
             {
                 this.exitSearchMode(null);
             }
             this.histAccessDir.Set(path);
-            this.updateFiles(path, 1);
+            this.updateFiles(path, Def.LIST_HIST_TIME);
             this.showFiles(0);
             this.updateDriveButtonColor(-1);
         }
@@ -4708,25 +4708,25 @@ namespace FilerApp
         public void gotoRootDir()
         {
             this.setHistCursorCurrent();
-            if (this._currentMode == 1)
+            if (this._currentMode == MODE_ARCHIVE)
             {
                 this.exitArcMode(null);
             }
-            else if (this._currentMode == 3)
+            else if (this._currentMode == MODE_FIND_RESULT)
             {
                 this.exitSearchMode(null);
             }
             if (this.isSubDir == 1)
             {
                 DirectoryInfo info = new DirectoryInfo(this.currentPath);
-                this.updateFiles(info.Root.FullName, 1);
+                this.updateFiles(info.Root.FullName, Def.LIST_HIST_TIME);
                 this.showFiles(0);
             }
         }
 
         public void changeSort(int sort)
         {
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 this.vSet.fileSortType = sort;
                 this.setHistCursorCurrent();
@@ -4737,7 +4737,7 @@ namespace FilerApp
 
         public void changeColumnNum()
         {
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 this.vSet.singleColUse = !this.vSet.singleColUse;
                 this.setHistCursorCurrent();
@@ -4747,7 +4747,7 @@ namespace FilerApp
 
         private void changeColumnShowItem(bool isRight)
         {
-            if ((this._currentMode == 0) && this.vSet.singleColUse)
+            if ((this._currentMode == MODE_NORMAL) && this.vSet.singleColUse)
             {
                 if (isRight)
                 {
@@ -4813,23 +4813,23 @@ namespace FilerApp
             this.updateItemFont();
             this.updateDriveButtons();
             this.updateCanvas();
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
-                this.updateFiles(this.currentPath, 0);
+                this.updateFiles(this.currentPath, Def.LIST_NOUPDATE);
             }
             this.showFiles(0);
         }
 
         public void reloadFiles()
         {
-            if (this._currentMode == 0)
+            if (this._currentMode == MODE_NORMAL)
             {
                 this.setHistCursorCurrent();
                 this.SelItems.Clear();
-                this.updateFiles(this.currentPath, 3);
+                this.updateFiles(this.currentPath, Def.LIST_GET_FORCE);
                 this.showFiles(0);
             }
-            else if (this._currentMode == 3)
+            else if (this._currentMode == MODE_FIND_RESULT)
             {
                 this.SelItems.Clear();
                 this.showFiles(0);

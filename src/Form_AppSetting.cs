@@ -32,19 +32,19 @@ namespace FilerApp
 
             switch (num)
             {
-                case 1:
+                case Def.OVERWRITE_TYPE_TIMESTAMP:
                     radio_Type_TimeStamp.Checked = true;
                     break;
-                case 2:
+                case Def.OVERWRITE_TYPE_ALWAYS:
                     radio_Type_Always.Checked = true;
                     break;
-                case 4:
+                case Def.OVERWRITE_TYPE_FROM_RENAME:
                     radio_Type_NameChg.Checked = true;
                     break;
-                case 5:
+                case Def.OVERWRITE_TYPE_FROM_NUMBER:
                     radio_Type_AddNumber.Checked = true;
                     break;
-                case 3:
+                case Def.OVERWRITE_TYPE_NO:
                     radio_Type_No.Checked = true; ;
                     break;
                 default:
@@ -54,12 +54,12 @@ namespace FilerApp
             num = aSet.OverWriteMode;
             switch (num)
             {
-                case 101:
+                case Def.OVERWRITE_MODE_SAME:
                     {
                         radio_Mode_Same.Checked = true;
                         break;
                     }
-                case 102:
+                case Def.OVERWRITE_MODE_EACH:
                     {
                         radio_Mode_Each.Checked = true;
                         break;
@@ -74,12 +74,12 @@ namespace FilerApp
             num = aSet.OverWriteAttr;
             switch (num)
             {
-                case 201:
+                case Def.OVERWRITE_ATTR_SAME:
                     {
                         radio_Attr_Same.Checked = true;
                         break;
                     }
-                case 202:
+                case Def.OVERWRITE_ATTR_EACH:
                     {
                         radio_Attr_Each.Checked = true;
                         break;
@@ -106,7 +106,7 @@ namespace FilerApp
             chk_Arc_MakeDir.Checked = aSet.ArcMakeDir;
             chk_Arc_Overwrite.Checked = aSet.ArcOverwrite;
             cmb_ArcSort.SelectedIndex = aSet.ArcSortType;
-            if (aSet.DropTargetPos == 1)
+            if (aSet.DropTargetPos == Def.DRAGDROP_TARGET_CENTER)
             {
                 radio_DD_Center.Checked = true;
             }
@@ -129,39 +129,39 @@ namespace FilerApp
 
             if (radio_Type_TimeStamp.Checked)
             {
-                aSet.OverWriteType = 1;
+                aSet.OverWriteType = Def.OVERWRITE_TYPE_TIMESTAMP;
             }
             else if (radio_Type_Always.Checked)
             {
-                aSet.OverWriteType = 2;
+                aSet.OverWriteType = Def.OVERWRITE_TYPE_ALWAYS;
             }
             else if (radio_Type_No.Checked)
             {
-                aSet.OverWriteType = 3;
+                aSet.OverWriteType = Def.OVERWRITE_TYPE_NO;
             }
             else if (radio_Type_NameChg.Checked)
             {
-                aSet.OverWriteType = 4;
+                aSet.OverWriteType = Def.OVERWRITE_TYPE_FROM_RENAME;
             }
             else if (radio_Type_AddNumber.Checked)
             {
-                aSet.OverWriteType = 5;
+                aSet.OverWriteType = Def.OVERWRITE_TYPE_FROM_NUMBER;
             }
             if (radio_Mode_Each.Checked)
             {
-                aSet.OverWriteMode = 102;
+                aSet.OverWriteMode = Def.OVERWRITE_MODE_EACH;
             }
             else if (radio_Mode_Same.Checked)
             {
-                aSet.OverWriteMode = 101;
+                aSet.OverWriteMode = Def.OVERWRITE_MODE_SAME;
             }
             if (radio_Attr_Each.Checked)
             {
-                aSet.OverWriteAttr = 202;
+                aSet.OverWriteAttr = Def.OVERWRITE_ATTR_EACH;
             }
             else if (radio_Attr_Same.Checked)
             {
-                aSet.OverWriteAttr = 201;
+                aSet.OverWriteAttr = Def.OVERWRITE_ATTR_SAME;
             }
             if (radio_Mv_Move.Checked)
             {
@@ -180,11 +180,11 @@ namespace FilerApp
             aSet.ArcSortType = cmb_ArcSort.SelectedIndex;
             if (radio_DD_Center.Checked)
             {
-                aSet.DropTargetPos = 1;
+                aSet.DropTargetPos = Def.DRAGDROP_TARGET_CENTER;
             }
             else
             {
-                aSet.DropTargetPos = 2;
+                aSet.DropTargetPos = Def.DRAGDROP_TARGET_TITLE;
             }
             aSet.FindTargetSetting = cmb_FindTarget.SelectedIndex;
             this.DialogResult = DialogResult.OK;

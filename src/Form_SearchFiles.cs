@@ -28,10 +28,10 @@ namespace FilerApp
 
 			// 設定に従ってサブフォルダを使うかどうかのチェックボックスを有効にする
 			switch (aSet.FindTargetSetting) {
-				case 0: // 常に有効
+				case Def.FIND_SUBFOLDER: // 常に有効
 					chk_subFolder.Checked = true;
 					break;
-				case 1: // 常に無効
+				case Def.FIND_CURFOLDER: // 常に無効
 					chk_subFolder.Checked = false;
 					break;
 				default:
@@ -177,10 +177,10 @@ namespace FilerApp
 			// 別スレで検索しているのでキャンセルも効くようにしてあるのでエラーにはならない。
 			
 			try{
-				if (searchTarget == 0 || searchTarget == 2) {
+				if (searchTarget == Def.FIND_TGT_FD || searchTarget == Def.FIND_TGT_D) {
 					foundList.AddRange(di.GetDirectories(searchText).OrderBy(a => a.Name));
 				}
-				if (searchTarget == 0 || searchTarget == 1) {
+				if (searchTarget == Def.FIND_TGT_FD || searchTarget == Def.FIND_TGT_F) {
 					foundList.AddRange(di.GetFiles(searchText).OrderBy(a=>a.Name));
 				}
 			}catch{ // 権限エラーなどが出た場合はスキップする。

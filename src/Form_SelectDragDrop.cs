@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace FilerApp {
 	public partial class Form_SelectDragDrop : DpiChangeableForm {
 		AppSetting aSet = AppSetting.instance;
-		private int _dropPos = 1;
+		private int _dropPos = Def.DRAGDROP_TARGET_CENTER;
 		private int _tgtPos;
 		public Form_SelectDragDrop(List<string> nameList, List<string> titleList, string labelText) {
 			InitializeComponent();
@@ -23,7 +23,7 @@ namespace FilerApp {
 			}
 
 			// ドロップ位置の指定状態を設定ファイルから呼び出す
-			if (aSet.DropTargetPos == 1) {
+			if (aSet.DropTargetPos == Def.DRAGDROP_TARGET_CENTER) {
 				radio_Center.Checked = true;
 			} else {
 				radio_Title.Checked = true;
@@ -34,9 +34,9 @@ namespace FilerApp {
 		private void btn_OK_Click(object sender, EventArgs e) {
 			_tgtPos = list_Process.SelectedIndex;
 			if (radio_Center.Checked) {
-				_dropPos = 1;
+				_dropPos = Def.DRAGDROP_TARGET_CENTER;
 			} else {
-				_dropPos = 2;
+				_dropPos = Def.DRAGDROP_TARGET_TITLE;
 			}
 				
 			DialogResult = DialogResult.OK;
