@@ -260,27 +260,27 @@ namespace FilerApp
                 int width = this.itemChSize.Width;
                 SolidBrush brush = new SolidBrush(this.vSet.colBack);
                 Rectangle rect = new Rectangle(driveButton.Width - width - 3, (driveButton.Height - width) - 3, width + 2, width + 2);
-                SolidBrush brush2 = null;
-                Rectangle rectangle2 = new Rectangle(driveButton.Width - width - 2, (driveButton.Height - width) - 2, width, width);
+                SolidBrush badgeBrush = null;
+                Rectangle badgeRect = new Rectangle(driveButton.Width - width - 2, (driveButton.Height - width) - 2, width, width);
 
                 switch (driveButton.dInfo.DriveType)
                 {
                     case DriveType.Fixed:
                         e.Graphics.FillEllipse(brush, rect);
-                        brush2 = new SolidBrush(this.vSet.colDrvFix);
-                        e.Graphics.FillEllipse(brush2, rectangle2);
+                        badgeBrush = new SolidBrush(this.vSet.colDrvFix);
+                        e.Graphics.FillEllipse(badgeBrush, badgeRect);
                         break;
 
                     case DriveType.Network:
                         e.Graphics.FillEllipse(brush, rect);
-                        brush2 = new SolidBrush(this.vSet.colDrvNetwork);
-                        e.Graphics.FillEllipse(brush2, rectangle2);
+                        badgeBrush = new SolidBrush(this.vSet.colDrvNetwork);
+                        e.Graphics.FillEllipse(badgeBrush, badgeRect);
                         break;
 
                     case DriveType.Removable:
                         e.Graphics.FillEllipse(brush, rect);
-                        brush2 = new SolidBrush(this.vSet.colDrvRemovable);
-                        e.Graphics.FillEllipse(brush2, rectangle2);
+                        badgeBrush = new SolidBrush(this.vSet.colDrvRemovable);
+                        e.Graphics.FillEllipse(badgeBrush, badgeRect);
                         break;
 
                     case DriveType.Ram:
@@ -288,17 +288,17 @@ namespace FilerApp
 
                     case DriveType.CDRom:
                         e.Graphics.FillEllipse(brush, rect);
-                        brush2 = new SolidBrush(this.vSet.colDrvCdrom);
-                        e.Graphics.FillEllipse(brush2, rectangle2);
+                        badgeBrush = new SolidBrush(this.vSet.colDrvCdrom);
+                        e.Graphics.FillEllipse(badgeBrush, badgeRect);
                         break;
 
                     default:
                         break;
                 }
                 brush.Dispose();
-                if (brush2 != null)
+                if (badgeBrush != null)
                 {
-                    brush2.Dispose();
+                    badgeBrush.Dispose();
                 }
             }
         }
@@ -429,23 +429,23 @@ namespace FilerApp
                 {
                     List<FileInfo> files;
                     List<DirectoryInfo> dirs;
-                    long num2;
-                    if (this.listHist.get(path, out dirs, out files, out num2) && ((refreshType == Def.LIST_HIST_FORCE) || ((refreshType == Def.LIST_HIST_TIME) && (num2 >= this.iSet.ListHistoryUseThTime))))
+                    long rspTime;
+                    if (this.listHist.get(path, out dirs, out files, out rspTime) && ((refreshType == Def.LIST_HIST_FORCE) || ((refreshType == Def.LIST_HIST_TIME) && (rspTime >= this.iSet.ListHistoryUseThTime))))
                     {
                         this.itemFiles = files;
                         this.itemDirs = dirs;
-                        this.itemListRspTime = num2;
+                        this.itemListRspTime = rspTime;
                         num = 2;
                     }
                     if (num != 2)
                     {
-                        if (!this.getFileList(info, out files, out dirs, out num2, false))
+                        if (!this.getFileList(info, out files, out dirs, out rspTime, false))
                         {
                             return num;
                         }
                         this.itemFiles = files;
                         this.itemDirs = dirs;
-                        this.itemListRspTime = num2;
+                        this.itemListRspTime = rspTime;
                         num = 1;
                     }
                     for (int index = 0; index < this.itemDirs.Count; index++)
@@ -465,28 +465,28 @@ namespace FilerApp
                     }
                     if (this.SelItems.Count != 0)
                     {
-                        List<FileSystemInfo> collection = new List<FileSystemInfo>();
-                        foreach (FileSystemInfo info2 in this.SelItems)
+                        List<FileSystemInfo> newSelItems = new List<FileSystemInfo>();
+                        foreach (FileSystemInfo sel in this.SelItems)
                         {
-                            if ((info2.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
+                            if ((sel.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
                             {
-                                int num4 = this.itemDirs.FindIndex(a => a.Name == info2.Name);
-                                if (num4 != -1)
+                                int pos = this.itemDirs.FindIndex(a => a.Name == sel.Name);
+                                if (pos != -1)
                                 {
-                                    collection.Add(this.itemDirs[num4]);
+                                    newSelItems.Add(this.itemDirs[pos]);
                                 }
                             }
                             else
                             {
-                                int num5 = this.itemFiles.FindIndex(a => a.Name == info2.Name);
-                                if (num5 != -1)
+                                int pos = this.itemFiles.FindIndex(a => a.Name == sel.Name);
+                                if (pos != -1)
                                 {
-                                    collection.Add(this.itemFiles[num5]);
+                                    newSelItems.Add(this.itemFiles[pos]);
                                 }
                             }
                         }
                         this.SelItems.Clear();
-                        this.SelItems.AddRange(collection);
+                        this.SelItems.AddRange(newSelItems);
                     }
                 }
                 this.currentPath = path;
@@ -512,10 +512,10 @@ namespace FilerApp
                 }
                 for (int j = 0; j < this.itemDirs.Count; j++)
                 {
-                    int num9 = encoding.GetByteCount(this.itemDirs[j].Name);
-                    if (this.NameMaxByte < num9)
+                    int byteCount = encoding.GetByteCount(this.itemDirs[j].Name);
+                    if (this.NameMaxByte < byteCount)
                     {
-                        this.NameMaxByte = num9;
+                        this.NameMaxByte = byteCount;
                     }
                 }
                 this.NameMaxByteAct = this.NameMaxByte;
@@ -563,10 +563,10 @@ namespace FilerApp
             {
                 flag = true;
                 Task[] tasks = new Task[2];
-                bool flag2 = false;
+                bool isDone = false;
                 CancellationTokenSource source = new CancellationTokenSource();
                 token = source.Token;
-                long elapsedMilliseconds = this.iSet.totalTime.ElapsedMilliseconds;
+                long startTime = this.iSet.totalTime.ElapsedMilliseconds;
                 tasks[0] = Task.Run(delegate
                 {
                     foreach (FileInfo info in di.EnumerateFiles())
@@ -589,8 +589,8 @@ namespace FilerApp
                         tmpDList.Add(info);
                     }
                 }, token);
-                flag2 = Task.WaitAll(tasks, this.iSet.GetListCancelDlgShowTime);
-                if (!isBG && !flag2)
+                isDone = Task.WaitAll(tasks, this.iSet.GetListCancelDlgShowTime);
+                if (!isBG && !isDone)
                 {
                     cancel = new Form_WaitCancel("ファイル一覧収集中...", this.isMainWin ? 2 : 0) {
                         StartPosition = FormStartPosition.Manual,
@@ -600,9 +600,9 @@ namespace FilerApp
                     cancel.setText(String.Empty);
                     cancel.Show(this.pictBox.Parent);
                 }
-                while (!flag2)
+                while (!isDone)
                 {
-                    flag2 = Task.WaitAll(tasks, 200);
+                    isDone = Task.WaitAll(tasks, 200);
                     if (cancel != null)
                     {
                         if (cancel.IsDisposed)
@@ -621,7 +621,7 @@ namespace FilerApp
                     }
                     Application.DoEvents();
                 }
-                num = this.iSet.totalTime.ElapsedMilliseconds - elapsedMilliseconds;
+                num = this.iSet.totalTime.ElapsedMilliseconds - startTime;
                 if ((cancel != null) && (!cancel.IsDisposed))
                 {
                     cancel.Close();
@@ -715,16 +715,16 @@ namespace FilerApp
 
         public void sortFiles()
         {
-            int num = (this.vSet.fileSortType & Def.SORT_MASK);
-            int num2 = (this.vSet.fileSortType & Def.SORT_FLAG_REV);
-            int num3 = (this.vSet.fileSortType & Def.SORT_FLAG_ATTR);
+            int sortType = (this.vSet.fileSortType & Def.SORT_MASK);
+            int revFlag = (this.vSet.fileSortType & Def.SORT_FLAG_REV);
+            int attrFlag = (this.vSet.fileSortType & Def.SORT_FLAG_ATTR);
             this.items.Clear();
-            switch (num)
+            switch (sortType)
             {
                 case Def.SORT_EXT:
-                    if (num2 != 0)
+                    if (revFlag != 0)
                     {
-                        if (num3 != 0)
+                        if (attrFlag != 0)
                         {
                             this.items.AddRange(this.itemDirs.OrderByDescending(a => this.getAttrType(a)).ThenByDescending(a => a.Name));
                             this.items.AddRange(this.itemFiles.OrderByDescending(a => this.getAttrType(a)).ThenByDescending(a => a.Extension.ToUpper()).ThenByDescending(a => a.Name));
@@ -735,7 +735,7 @@ namespace FilerApp
                             this.items.AddRange(this.itemFiles.OrderByDescending(a => a.Extension.ToUpper()).ThenByDescending(a => a.Name));
                         }
                     }
-                    else if (num3 != 0)
+                    else if (attrFlag != 0)
                     {
                         this.items.AddRange(this.itemDirs.OrderBy(a => this.getAttrType(a)).ThenBy(a => a.Name));
                         this.items.AddRange(this.itemFiles.OrderBy(a => this.getAttrType(a)).ThenBy(a => a.Extension.ToUpper()).ThenBy(a => a.Name));
@@ -748,9 +748,9 @@ namespace FilerApp
                     return;
 
                 case Def.SORT_SIZE:
-                    if (num2 != 0)
+                    if (revFlag != 0)
                     {
-                        if (num3 != 0)
+                        if (attrFlag != 0)
                         {
                             this.items.AddRange(this.itemDirs.OrderByDescending(a => this.getAttrType(a)).ThenByDescending(a => a.Name));
                             this.items.AddRange(this.itemFiles.OrderByDescending(a => this.getAttrType(a)).ThenByDescending(a => a.Length).ThenByDescending(a => a.Name));
@@ -761,7 +761,7 @@ namespace FilerApp
                             this.items.AddRange(this.itemFiles.OrderByDescending(a => a.Length).ThenByDescending(a => a.Name));
                         }
                     }
-                    else if (num3 != 0)
+                    else if (attrFlag != 0)
                     {
                         this.items.AddRange(this.itemDirs.OrderBy(a => this.getAttrType(a)).ThenBy(a => a.Name));
                         this.items.AddRange(this.itemFiles.OrderBy(a => this.getAttrType(a)).ThenBy(a => a.Length).ThenBy(a => a.Name));
@@ -774,9 +774,9 @@ namespace FilerApp
                     return;
 
                 case Def.SORT_DATE:
-                    if (num2 != 0)
+                    if (revFlag != 0)
                     {
-                        if (num3 != 0)
+                        if (attrFlag != 0)
                         {
                             this.items.AddRange(this.itemDirs.OrderByDescending(a => this.getAttrType(a)).ThenByDescending(a => a.LastWriteTime).ThenByDescending(a => a.Name));
                             this.items.AddRange(this.itemFiles.OrderByDescending(a => this.getAttrType(a)).ThenByDescending(a => a.LastWriteTime).ThenByDescending(a => a.Name));
@@ -787,7 +787,7 @@ namespace FilerApp
                             this.items.AddRange(this.itemFiles.OrderByDescending(a => a.LastWriteTime).ThenByDescending(a => a.Name));
                         }
                     }
-                    else if (num3 != 0)
+                    else if (attrFlag != 0)
                     {
                         this.items.AddRange(this.itemDirs.OrderBy(a => this.getAttrType(a)).ThenBy(a => a.LastWriteTime).ThenBy(a => a.Name));
                         this.items.AddRange(this.itemFiles.OrderBy(a => this.getAttrType(a)).ThenBy(a => a.LastWriteTime).ThenBy(a => a.Name));
@@ -801,9 +801,9 @@ namespace FilerApp
 
                 case Def.SORT_NAME:
                 default:
-                    if (num2 != 0)
+                    if (revFlag != 0)
                     {
-                        if (num3 != 0)
+                        if (attrFlag != 0)
                         {
                             this.items.AddRange(this.itemDirs.OrderByDescending(a => this.getAttrType(a)).ThenByDescending(a => a.Name));
                             this.items.AddRange(this.itemFiles.OrderByDescending(a => this.getAttrType(a)).ThenByDescending(a => a.Name));
@@ -814,7 +814,7 @@ namespace FilerApp
                             this.items.AddRange(this.itemFiles.OrderByDescending(a => a.Name));
                         }
                     }
-                    else if (num3 != 0)
+                    else if (attrFlag != 0)
                     {
                         this.items.AddRange(this.itemDirs.OrderBy(a => this.getAttrType(a)).ThenBy(a => a.Name));
                         this.items.AddRange(this.itemFiles.OrderBy(a => this.getAttrType(a)).ThenBy(a => a.Name));
@@ -884,10 +884,10 @@ namespace FilerApp
                     this.allItemColumnNum = 0;
                 }
             }
-            string strA = this.histCursor.Get(this.currentPath);
-            if (strA.Length != 0)
+            string curName = this.histCursor.Get(this.currentPath);
+            if (curName.Length != 0)
             {
-                this.cursorPos = this.items.FindIndex(a => a.Name == strA);
+                this.cursorPos = this.items.FindIndex(a => a.Name == curName);
             }
             else
             {
@@ -1103,12 +1103,12 @@ namespace FilerApp
         {
             string text = "  << No files >>";
             IntPtr hdc = this.g[this.curCanvas].GetHdc();
-            IntPtr hgdiobj = this.itemFont.ToHfont();
-            IntPtr ptr3 = SelectObject(hdc, hgdiobj);
+            IntPtr hFont = this.itemFont.ToHfont();
+            IntPtr oldFont = SelectObject(hdc, hFont);
             SetTextColor(hdc, ColorTranslator.ToWin32(this.vSet.colFileNormal));
             SetBkColor(hdc, ColorTranslator.ToWin32(this.vSet.colBack));
             TextOut(hdc, 0, 0, text, text.Length);
-            DeleteObject(SelectObject(hdc, ptr3));
+            DeleteObject(SelectObject(hdc, oldFont));
             this.g[this.curCanvas].ReleaseHdc(hdc);
         }
 
@@ -1119,21 +1119,21 @@ namespace FilerApp
             Color backColor = this.vSet.colBack;
             string str = string.Format("{0," + (this.NameMaxByte + this.ExtMaxByte).ToString() + "}", " ");
             IntPtr hdc = this.g[this.curCanvas].GetHdc();
-            IntPtr hgdiobj = this.itemFont.ToHfont();
-            IntPtr ptr3 = SelectObject(hdc, hgdiobj);
-            foreach (int num3 in itemList)
+            IntPtr hFont = this.itemFont.ToHfont();
+            IntPtr oldFont = SelectObject(hdc, hFont);
+            foreach (int pos in itemList)
             {
-                if (num3 >= (this.firstColumnNum * this.LineNum))
+                if (pos >= (this.firstColumnNum * this.LineNum))
                 {
-                    int x = this.LineLenPix * ((num3 / this.LineNum) - this.firstColumnNum);
+                    int x = this.LineLenPix * ((pos / this.LineNum) - this.firstColumnNum);
                     if (x < this.pictBoxSize.Width)
                     {
-                        int y = (num3 % this.LineNum) * this.itemChSize.Height;
+                        int y = (pos % this.LineNum) * this.itemChSize.Height;
                         if (isMarkDraw)
                         {
                             SetTextColor(hdc, ColorTranslator.ToWin32(this.vSet.colSelect));
                             SetBkColor(hdc, ColorTranslator.ToWin32(this.vSet.colBack));
-                            if ((((num3 >= this.isSubDir) && (num3 < (this.items.Count + this.isSubDir))) && this.SelItems.Contains(this.items[num3 - this.isSubDir])))
+                            if ((((pos >= this.isSubDir) && (pos < (this.items.Count + this.isSubDir))) && this.SelItems.Contains(this.items[pos - this.isSubDir])))
                             {
                                 TextOut(hdc, x, y, this.vSet.selMark, this.vSet.markLen);
                             }
@@ -1143,55 +1143,55 @@ namespace FilerApp
                             }
                         }
                         x += this.itemChSize.Width * this.vSet.markLen;
-                        if (num3 == this.cursorPos)
+                        if (pos == this.cursorPos)
                         {
-                            this.getTextColor(num3, ref backColor);
+                            this.getTextColor(pos, ref backColor);
                             windowText = this.vSet.colBack;
                         }
                         else
                         {
-                            this.getTextColor(num3, ref windowText);
+                            this.getTextColor(pos, ref windowText);
                             backColor = this.vSet.colBack;
                         }
                         SetTextColor(hdc, ColorTranslator.ToWin32(windowText));
                         SetBkColor(hdc, ColorTranslator.ToWin32(backColor));
                         TextOut(hdc, x, y, str, this.NameMaxByte + this.ExtMaxByte);
-                        if ((num3 >= 0) && (num3 < (this.items.Count + this.isSubDir)))
+                        if ((pos >= 0) && (pos < (this.items.Count + this.isSubDir)))
                         {
-                            if (num3 < (this.itemDirs.Count + this.isSubDir))
+                            if (pos < (this.itemDirs.Count + this.isSubDir))
                             {
-                                if (num3 < this.isSubDir)
+                                if (pos < this.isSubDir)
                                 {
                                     text = "<..>";
                                     TextOut(hdc, x, y, text, text.Length);
                                 }
                                 else
                                 {
-                                    text = this.clipString(this.items[num3 - this.isSubDir].Name, (this.NameMaxByte + this.ExtMaxByte) - this.vSet.dirMarkLen);
+                                    text = this.clipString(this.items[pos - this.isSubDir].Name, (this.NameMaxByte + this.ExtMaxByte) - this.vSet.dirMarkLen);
                                     TextOut(hdc, x, y, text, text.Length);
                                     TextOut(hdc, x + (this.itemChSize.Width * ((this.NameMaxByte + this.ExtMaxByte) - this.vSet.dirMarkLen)), y, this.vSet.dirMark, this.vSet.dirMark.Length);
                                 }
                                 continue;
                             }
-                            int length = this.items[num3 - this.isSubDir].Extension.Length;
-                            if (length != 0)
+                            int extLen = this.items[pos - this.isSubDir].Extension.Length;
+                            if (extLen != 0)
                             {
-                                int num8 = this.items[num3 - this.isSubDir].Name.Length;
-                                text = this.clipString(this.items[num3 - this.isSubDir].Name.Substring(0, num8 - length), this.NameMaxByte);
+                                int nameLen = this.items[pos - this.isSubDir].Name.Length;
+                                text = this.clipString(this.items[pos - this.isSubDir].Name.Substring(0, nameLen - extLen), this.NameMaxByte);
                                 TextOut(hdc, x, y, text, text.Length);
-                                text = this.clipString(this.items[num3 - this.isSubDir].Extension, this.ExtMaxByte);
+                                text = this.clipString(this.items[pos - this.isSubDir].Extension, this.ExtMaxByte);
                                 TextOut(hdc, x + (this.itemChSize.Width * this.NameMaxByte), y, text, text.Length);
                             }
                             else
                             {
-                                text = this.clipString(this.items[num3 - this.isSubDir].Name, this.NameMaxByte);
+                                text = this.clipString(this.items[pos - this.isSubDir].Name, this.NameMaxByte);
                                 TextOut(hdc, x, y, text, text.Length);
                             }
                         }
                     }
                 }
             }
-            DeleteObject(SelectObject(hdc, ptr3));
+            DeleteObject(SelectObject(hdc, oldFont));
             this.g[this.curCanvas].ReleaseHdc(hdc);
         }
 
@@ -1202,46 +1202,46 @@ namespace FilerApp
             num /= this.itemChSize.Width;
             num -= this.vSet.markLen;
             string str = string.Format("{0," + num.ToString() + "}", " ");
-            bool flag2 = (this.vSet.singleColHideItem & 1) == 0;
-            bool flag3 = (this.vSet.singleColHideItem & 2) == 0;
-            int num2 = 0;
-            if (flag2)
+            bool showSize = (this.vSet.singleColHideItem & 1) == 0;
+            bool showDate = (this.vSet.singleColHideItem & 2) == 0;
+            int sizeDateByte = 0;
+            if (showSize)
             {
-                num2 += 7;
+                sizeDateByte += 7;
             }
-            if (flag3)
+            if (showDate)
             {
-                num2 += 19;
+                sizeDateByte += 19;
             }
-            int num3 = (num - this.ExtMaxByte) - num2;
+            int nameByte = (num - this.ExtMaxByte) - sizeDateByte;
             int extMaxByte = this.ExtMaxByte;
-            if (num3 > this.NameMaxByteAct)
+            if (nameByte > this.NameMaxByteAct)
             {
-                num3 = this.NameMaxByteAct;
-                extMaxByte = (num - num3) - num2;
+                nameByte = this.NameMaxByteAct;
+                extMaxByte = (num - nameByte) - sizeDateByte;
                 if (extMaxByte > this.ExtMaxByteAct)
                 {
                     extMaxByte = this.ExtMaxByteAct;
                 }
             }
-            int num4 = 0;
-            string str2 = null;
+            int itemNum = 0;
+            string basePath = null;
             switch (mode)
             {
                 case MODE_NORMAL:
-                    num4 = this.items.Count + this.isSubDir;
+                    itemNum = this.items.Count + this.isSubDir;
                     break;
 
                 case MODE_ARCHIVE:
-                    num4 = this.arcItems.Count + this.isSubDir;
+                    itemNum = this.arcItems.Count + this.isSubDir;
                     break;
 
                 default:
-                    num4 = this.findFiles.Count + this.isSubDir;
-                    str2 = this.findFilesPath;
+                    itemNum = this.findFiles.Count + this.isSubDir;
+                    basePath = this.findFilesPath;
                     if (!this.findFilesPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                     {
-                        str2 = str2 + Path.DirectorySeparatorChar;
+                        basePath = basePath + Path.DirectorySeparatorChar;
                     }
                     isMarkDraw = false;
                     break;
@@ -1253,14 +1253,14 @@ namespace FilerApp
             Color windowText = this.vSet.colBack;
             Color backColor = this.vSet.colBack;
             IntPtr hdc = this.g[this.curCanvas].GetHdc();
-            IntPtr hgdiobj = this.itemFont.ToHfont();
-            IntPtr ptr3 = SelectObject(hdc, hgdiobj);
-            foreach (int num12 in itemList)
+            IntPtr hFont = this.itemFont.ToHfont();
+            IntPtr oldFont = SelectObject(hdc, hFont);
+            foreach (int pos in itemList)
             {
-                if (num12 >= this.topLineItemPos)
+                if (pos >= this.topLineItemPos)
                 {
                     x = 0;
-                    y = (num12 - this.topLineItemPos) * this.itemChSize.Height;
+                    y = (pos - this.topLineItemPos) * this.itemChSize.Height;
                     if (y > this.pictBoxSize.Height)
                     {
                         break;
@@ -1269,9 +1269,9 @@ namespace FilerApp
                     {
                         SetTextColor(hdc, ColorTranslator.ToWin32(this.vSet.colSelect));
                         SetBkColor(hdc, ColorTranslator.ToWin32(this.vSet.colBack));
-                        if ((num12 >= this.isSubDir) && (num12 < num4))
+                        if ((pos >= this.isSubDir) && (pos < itemNum))
                         {
-                            if (((mode == MODE_NORMAL) && this.SelItems.Contains(this.items[num12 - this.isSubDir])) || ((mode == MODE_ARCHIVE) && this.arcSelItems.Contains(this.arcItems[num12 - this.isSubDir])))
+                            if (((mode == MODE_NORMAL) && this.SelItems.Contains(this.items[pos - this.isSubDir])) || ((mode == MODE_ARCHIVE) && this.arcSelItems.Contains(this.arcItems[pos - this.isSubDir])))
                             {
                                 TextOut(hdc, x, y, this.vSet.selMark, this.vSet.markLen);
                             }
@@ -1287,21 +1287,21 @@ namespace FilerApp
                     }
                     x += this.itemChSize.Width * this.vSet.markLen;
                     Color front = this.vSet.colBack;
-                    if (num12 < this.isSubDir)
+                    if (pos < this.isSubDir)
                     {
                         front = this.vSet.colFileDir;
                     }
-                    else if (num12 > (num4 - 1))
+                    else if (pos > (itemNum - 1))
                     {
                         front = this.vSet.colFileDir;
                     }
                     else if (mode == MODE_NORMAL)
                     {
-                        this.getTextColor(num12, ref front);
+                        this.getTextColor(pos, ref front);
                     }
                     else if (mode == MODE_ARCHIVE)
                     {
-                        if (this.arcItems[num12 - this.isSubDir].isDir)
+                        if (this.arcItems[pos - this.isSubDir].isDir)
                         {
                             front = this.vSet.colFileDir;
                         }
@@ -1312,7 +1312,7 @@ namespace FilerApp
                     }
                     else
                     {
-                        isDir = (this.findFiles[num12 - this.isSubDir].Attributes & FileAttributes.Directory) == FileAttributes.Directory;
+                        isDir = (this.findFiles[pos - this.isSubDir].Attributes & FileAttributes.Directory) == FileAttributes.Directory;
                         if (isDir)
                         {
                             front = this.vSet.colFileDir;
@@ -1322,7 +1322,7 @@ namespace FilerApp
                             front = this.vSet.colFileNormal;
                         }
                     }
-                    if (num12 == this.cursorPos)
+                    if (pos == this.cursorPos)
                     {
                         backColor = front;
                         windowText = this.vSet.colBack;
@@ -1335,7 +1335,7 @@ namespace FilerApp
                     SetTextColor(hdc, ColorTranslator.ToWin32(windowText));
                     SetBkColor(hdc, ColorTranslator.ToWin32(backColor));
                     TextOut(hdc, x, y, str, num);
-                    if (num12 < this.isSubDir)
+                    if (pos < this.isSubDir)
                     {
                         if ((mode == MODE_NORMAL) || (mode == MODE_ARCHIVE))
                         {
@@ -1348,16 +1348,16 @@ namespace FilerApp
                         }
                         continue;
                     }
-                    if (num12 <= (num4 - 1))
+                    if (pos <= (itemNum - 1))
                     {
                         if (mode == MODE_NORMAL)
                         {
-                            if (num12 < (this.itemDirs.Count + this.isSubDir))
+                            if (pos < (this.itemDirs.Count + this.isSubDir))
                             {
-                                text = this.clipString(this.items[num12 - this.isSubDir].Name, num3 + extMaxByte);
+                                text = this.clipString(this.items[pos - this.isSubDir].Name, nameByte + extMaxByte);
                                 TextOut(hdc, x, y, text, text.Length);
-                                x += ((num3 + extMaxByte) + 2) * this.itemChSize.Width;
-                                if (flag2)
+                                x += ((nameByte + extMaxByte) + 2) * this.itemChSize.Width;
+                                if (showSize)
                                 {
                                     text = "<DIR>";
                                     TextOut(hdc, x, y, text, text.Length);
@@ -1366,32 +1366,32 @@ namespace FilerApp
                             }
                             else
                             {
-                                int num10 = this.items[num12 - this.isSubDir].Name.Length;
-                                int num11 = this.items[num12 - this.isSubDir].Extension.Length;
-                                text = this.clipString(this.items[num12 - this.isSubDir].Name.Substring(0, num10 - num11), num3);
+                                int nameLen = this.items[pos - this.isSubDir].Name.Length;
+                                int extLen = this.items[pos - this.isSubDir].Extension.Length;
+                                text = this.clipString(this.items[pos - this.isSubDir].Name.Substring(0, nameLen - extLen), nameByte);
                                 TextOut(hdc, x, y, text, text.Length);
-                                x += num3 * this.itemChSize.Width;
-                                text = this.clipString(this.items[num12 - this.isSubDir].Extension, extMaxByte);
+                                x += nameByte * this.itemChSize.Width;
+                                text = this.clipString(this.items[pos - this.isSubDir].Extension, extMaxByte);
                                 TextOut(hdc, x, y, text, text.Length);
                                 x += (extMaxByte + 2) * this.itemChSize.Width;
-                                if (flag2)
+                                if (showSize)
                                 {
-                                    string str3 = this.makeLenText(((FileInfo) this.items[num12 - this.isSubDir]).Length).PadLeft(5);
-                                    TextOut(hdc, x, y, str3, str3.Length);
+                                    string sizeText = this.makeLenText(((FileInfo) this.items[pos - this.isSubDir]).Length).PadLeft(5);
+                                    TextOut(hdc, x, y, sizeText, sizeText.Length);
                                     x += 7 * this.itemChSize.Width;
                                 }
                             }
-                            if (flag3)
+                            if (showDate)
                             {
-                                text = this.items[num12 - this.isSubDir].LastWriteTime.ToString("yy/MM/dd HH:mm:ss");
+                                text = this.items[pos - this.isSubDir].LastWriteTime.ToString("yy/MM/dd HH:mm:ss");
                                 TextOut(hdc, x, y, text, text.Length);
                             }
                         }
                         else if (mode == MODE_ARCHIVE)
                         {
-                            if (this.arcItems[num12 - this.isSubDir].isDir)
+                            if (this.arcItems[pos - this.isSubDir].isDir)
                             {
-                                text = this.clipString(this.arcItems[num12 - this.isSubDir].body, this.NameMaxByte + this.ExtMaxByte);
+                                text = this.clipString(this.arcItems[pos - this.isSubDir].body, this.NameMaxByte + this.ExtMaxByte);
                                 TextOut(hdc, x, y, text, text.Length);
                                 x += ((this.NameMaxByte + this.ExtMaxByte) + 2) * this.itemChSize.Width;
                                 TextOut(hdc, x, y, "<DIR>", 5);
@@ -1399,29 +1399,29 @@ namespace FilerApp
                             }
                             else
                             {
-                                text = this.clipString(this.arcItems[num12 - this.isSubDir].body, this.NameMaxByte);
+                                text = this.clipString(this.arcItems[pos - this.isSubDir].body, this.NameMaxByte);
                                 TextOut(hdc, x, y, text, text.Length);
                                 x += this.NameMaxByte * this.itemChSize.Width;
-                                text = this.clipString(this.arcItems[num12 - this.isSubDir].ext, this.ExtMaxByte);
+                                text = this.clipString(this.arcItems[pos - this.isSubDir].ext, this.ExtMaxByte);
                                 TextOut(hdc, x, y, text, text.Length);
                                 x += (this.ExtMaxByte + 2) * this.itemChSize.Width;
-                                string str5 = this.makeLenText(this.arcItems[num12 - this.isSubDir].size).PadLeft(5);
-                                TextOut(hdc, x, y, str5, 5);
+                                string sizeText = this.makeLenText(this.arcItems[pos - this.isSubDir].size).PadLeft(5);
+                                TextOut(hdc, x, y, sizeText, 5);
                                 x += 7 * this.itemChSize.Width;
                             }
-                            if (this.arcItems[num12 - this.isSubDir].time.HasValue)
+                            if (this.arcItems[pos - this.isSubDir].time.HasValue)
                             {
-                                text = this.arcItems[num12 - this.isSubDir].time.Value.ToString("yy/MM/dd HH:mm:ss");
+                                text = this.arcItems[pos - this.isSubDir].time.Value.ToString("yy/MM/dd HH:mm:ss");
                                 TextOut(hdc, x, y, text, 17);
                             }
                             x += 19 * this.itemChSize.Width;
-                            TextOut(hdc, x, y, this.arcItems[num12 - this.isSubDir].path, this.arcItems[num12 - this.isSubDir].path.Length);
+                            TextOut(hdc, x, y, this.arcItems[pos - this.isSubDir].path, this.arcItems[pos - this.isSubDir].path.Length);
                         }
                         else
                         {
                             if (isDir)
                             {
-                                text = this.clipString(this.findFiles[num12 - this.isSubDir].Name, this.NameMaxByte);
+                                text = this.clipString(this.findFiles[pos - this.isSubDir].Name, this.NameMaxByte);
                                 TextOut(hdc, x, y, text, text.Length);
                                 x += (this.NameMaxByte + 2) * this.itemChSize.Width;
                                 TextOut(hdc, x, y, "<DIR>", 5);
@@ -1429,29 +1429,29 @@ namespace FilerApp
                             }
                             else
                             {
-                                int num13 = this.findFiles[num12 - this.isSubDir].Name.Length;
-                                int num14 = this.findFiles[num12 - this.isSubDir].Extension.Length;
-                                text = this.clipString(this.findFiles[num12 - this.isSubDir].Name.Substring(0, num13 - num14), this.NameMaxByte - this.ExtMaxByte);
+                                int nameLen = this.findFiles[pos - this.isSubDir].Name.Length;
+                                int extLen = this.findFiles[pos - this.isSubDir].Extension.Length;
+                                text = this.clipString(this.findFiles[pos - this.isSubDir].Name.Substring(0, nameLen - extLen), this.NameMaxByte - this.ExtMaxByte);
                                 TextOut(hdc, x, y, text, text.Length);
                                 x += (this.NameMaxByte - this.ExtMaxByte) * this.itemChSize.Width;
-                                text = this.clipString(this.findFiles[num12 - this.isSubDir].Extension, this.ExtMaxByte);
+                                text = this.clipString(this.findFiles[pos - this.isSubDir].Extension, this.ExtMaxByte);
                                 TextOut(hdc, x, y, text, text.Length);
                                 x += (this.ExtMaxByte + 2) * this.itemChSize.Width;
-                                string str7 = this.makeLenText(((FileInfo) this.findFiles[num12 - this.isSubDir]).Length).PadLeft(5);
-                                TextOut(hdc, x, y, str7, 5);
+                                string sizeText = this.makeLenText(((FileInfo) this.findFiles[pos - this.isSubDir]).Length).PadLeft(5);
+                                TextOut(hdc, x, y, sizeText, 5);
                                 x += 7 * this.itemChSize.Width;
                             }
-                            text = this.findFiles[num12 - this.isSubDir].LastWriteTime.ToString("yy/MM/dd HH:mm:ss");
+                            text = this.findFiles[pos - this.isSubDir].LastWriteTime.ToString("yy/MM/dd HH:mm:ss");
                             TextOut(hdc, x, y, text, text.Length);
                             x += 19 * this.itemChSize.Width;
-                            text = this.findFiles[num12 - this.isSubDir].FullName.Substring(str2.Length);
-                            text = text.Substring(0, text.Length - this.findFiles[num12 - this.isSubDir].Name.Length);
+                            text = this.findFiles[pos - this.isSubDir].FullName.Substring(basePath.Length);
+                            text = text.Substring(0, text.Length - this.findFiles[pos - this.isSubDir].Name.Length);
                             TextOut(hdc, x, y, text, text.Length);
                         }
                     }
                 }
             }
-            DeleteObject(SelectObject(hdc, ptr3));
+            DeleteObject(SelectObject(hdc, oldFont));
             this.g[this.curCanvas].ReleaseHdc(hdc);
         }
 
@@ -1504,7 +1504,7 @@ namespace FilerApp
             this.cursorPos = newCursorPos;
             if (this.vSet.singleColUse)
             {
-                int num2;
+                int scrollLines;
                 int topLineItemPos = this.topLineItemPos;
                 if (newCursorPos < (this.topLineItemPos + Def.LIST_SCROLL_TH))
                 {
@@ -1522,22 +1522,22 @@ namespace FilerApp
                         topLineItemPos = this.items.Count - (this.LineNum - Def.LIST_SCROLL_TH);
                     }
                 }
-                num2 = this.topLineItemPos - topLineItemPos;
-                if (num2 != 0)
+                scrollLines = this.topLineItemPos - topLineItemPos;
+                if (scrollLines != 0)
                 {
-                    this.g[this.curCanvas ^ 1].DrawImage(this.canvas[this.curCanvas], 0, this.itemChSize.Height * num2);
+                    this.g[this.curCanvas ^ 1].DrawImage(this.canvas[this.curCanvas], 0, this.itemChSize.Height * scrollLines);
                     this.curCanvas ^= 1;
                     this.topLineItemPos = topLineItemPos;
-                    if (num2 >= 0)
+                    if (scrollLines >= 0)
                     {
-                        for (int i = topLineItemPos; i < (topLineItemPos + num2); i++)
+                        for (int i = topLineItemPos; i < (topLineItemPos + scrollLines); i++)
                         {
                             itemList.Add(i);
                         }
                     }
                     else
                     {
-                        for (int j = (topLineItemPos + this.LineNum) + num2; j < (topLineItemPos + this.LineNum); j++)
+                        for (int j = (topLineItemPos + this.LineNum) + scrollLines; j < (topLineItemPos + this.LineNum); j++)
                         {
                             itemList.Add(j);
                         }
@@ -1584,7 +1584,7 @@ namespace FilerApp
 
         private void moveCursorArc(int newCursorPos)
         {
-            int num2;
+            int scrollLines;
             int topLineItemPos = this.topLineItemPos;
             if (newCursorPos < (this.topLineItemPos + Def.LIST_SCROLL_TH))
             {
@@ -1602,26 +1602,26 @@ namespace FilerApp
                     topLineItemPos = this.arcItems.Count - (this.LineNum - Def.LIST_SCROLL_TH);
                 }
             }
-            num2 = this.topLineItemPos - topLineItemPos;
+            scrollLines = this.topLineItemPos - topLineItemPos;
             List<int> itemList = new List<int>();
             int cursorPos = this.cursorPos;
             this.cursorPos = newCursorPos;
             itemList.Add(cursorPos);
-            if (num2 != 0)
+            if (scrollLines != 0)
             {
-                this.g[this.curCanvas ^ 1].DrawImage(this.canvas[this.curCanvas], 0, this.itemChSize.Height * num2);
+                this.g[this.curCanvas ^ 1].DrawImage(this.canvas[this.curCanvas], 0, this.itemChSize.Height * scrollLines);
                 this.curCanvas ^= 1;
                 this.topLineItemPos = topLineItemPos;
-                if (num2 >= 0)
+                if (scrollLines >= 0)
                 {
-                    for (int i = topLineItemPos; i < (topLineItemPos + num2); i++)
+                    for (int i = topLineItemPos; i < (topLineItemPos + scrollLines); i++)
                     {
                         itemList.Add(i);
                     }
                 }
                 else
                 {
-                    for (int j = (topLineItemPos + this.LineNum) + num2; j < (topLineItemPos + this.LineNum); j++)
+                    for (int j = (topLineItemPos + this.LineNum) + scrollLines; j < (topLineItemPos + this.LineNum); j++)
                     {
                         itemList.Add(j);
                     }
@@ -1634,7 +1634,7 @@ namespace FilerApp
 
         private void moveCursorSearch(int newCursorPos)
         {
-            int num2;
+            int scrollLines;
             int topLineItemPos = this.topLineItemPos;
             if (newCursorPos < (this.topLineItemPos + Def.LIST_SCROLL_TH))
             {
@@ -1652,26 +1652,26 @@ namespace FilerApp
                     topLineItemPos = this.findFiles.Count - (this.LineNum - Def.LIST_SCROLL_TH);
                 }
             }
-            num2 = this.topLineItemPos - topLineItemPos;
+            scrollLines = this.topLineItemPos - topLineItemPos;
             List<int> itemList = new List<int>();
             int cursorPos = this.cursorPos;
             this.cursorPos = newCursorPos;
             itemList.Add(cursorPos);
-            if (num2 != 0)
+            if (scrollLines != 0)
             {
-                this.g[this.curCanvas ^ 1].DrawImage(this.canvas[this.curCanvas], 0, this.itemChSize.Height * num2);
+                this.g[this.curCanvas ^ 1].DrawImage(this.canvas[this.curCanvas], 0, this.itemChSize.Height * scrollLines);
                 this.curCanvas ^= 1;
                 this.topLineItemPos = topLineItemPos;
-                if (num2 >= 0)
+                if (scrollLines >= 0)
                 {
-                    for (int i = topLineItemPos; i < (topLineItemPos + num2); i++)
+                    for (int i = topLineItemPos; i < (topLineItemPos + scrollLines); i++)
                     {
                         itemList.Add(i);
                     }
                 }
                 else
                 {
-                    for (int j = (topLineItemPos + this.LineNum) + num2; j < (topLineItemPos + this.LineNum); j++)
+                    for (int j = (topLineItemPos + this.LineNum) + scrollLines; j < (topLineItemPos + this.LineNum); j++)
                     {
                         itemList.Add(j);
                     }
@@ -1767,9 +1767,9 @@ namespace FilerApp
                 }
                 else
                 {
-                    Rectangle rectangle2 = new Rectangle(0, this.pictBox.Height - (this.vSet.filesPadTop * 2), this.pictBox.Width, this.vSet.filesPadTop);
-                    SolidBrush brush2 = new SolidBrush(this.vSet.colBack);
-                    this.g[this.curCanvas].FillRectangle(brush2, rectangle2);
+                    Rectangle rect = new Rectangle(0, this.pictBox.Height - (this.vSet.filesPadTop * 2), this.pictBox.Width, this.vSet.filesPadTop);
+                    SolidBrush brush = new SolidBrush(this.vSet.colBack);
+                    this.g[this.curCanvas].FillRectangle(brush, rect);
                     int fullShownColumns = this.fullShownColumns;
                     if (fullShownColumns == 0)
                     {
@@ -1777,61 +1777,61 @@ namespace FilerApp
                     }
                     if (((this.allItemColumnNum >= 2) && (fullShownColumns < this.allItemColumnNum)))
                     {
-                        brush2.Color = this.vSet.colSelect;
-                        rectangle2.Width = (this.pictBox.Width * fullShownColumns) / this.allItemColumnNum;
-                        if (rectangle2.Width < (this.itemChSize.Width * 2))
+                        brush.Color = this.vSet.colSelect;
+                        rect.Width = (this.pictBox.Width * fullShownColumns) / this.allItemColumnNum;
+                        if (rect.Width < (this.itemChSize.Width * 2))
                         {
-                            rectangle2.Width = this.itemChSize.Width * 2;
-                            rectangle2.X = ((this.pictBox.Width - this.itemChSize.Width) * this.firstColumnNum) / this.allItemColumnNum;
+                            rect.Width = this.itemChSize.Width * 2;
+                            rect.X = ((this.pictBox.Width - this.itemChSize.Width) * this.firstColumnNum) / this.allItemColumnNum;
                         }
                         else
                         {
-                            rectangle2.X = (this.pictBox.Width * this.firstColumnNum) / this.allItemColumnNum;
+                            rect.X = (this.pictBox.Width * this.firstColumnNum) / this.allItemColumnNum;
                         }
-                        this.g[this.curCanvas].FillRectangle(brush2, rectangle2);
+                        this.g[this.curCanvas].FillRectangle(brush, rect);
                     }
-                    brush2.Dispose();
+                    brush.Dispose();
                 }
             }
             else if (this._currentMode == MODE_ARCHIVE)
             {
-                Rectangle rectangle3 = new Rectangle(this.pictBox.Width - this.vSet.filesPadTop, 0, this.vSet.filesPadTop, this.pictBox.Height);
-                SolidBrush brush3 = new SolidBrush(this.vSet.colBack);
-                this.g[this.curCanvas].FillRectangle(brush3, rectangle3);
+                Rectangle rect = new Rectangle(this.pictBox.Width - this.vSet.filesPadTop, 0, this.vSet.filesPadTop, this.pictBox.Height);
+                SolidBrush brush = new SolidBrush(this.vSet.colBack);
+                this.g[this.curCanvas].FillRectangle(brush, rect);
                 if (this.LineNum < ((this.arcItems.Count + this.isSubDir) + 1))
                 {
-                    brush3.Color = this.vSet.colSelect;
-                    rectangle3.Height = (this.pictBox.Height * this.LineNum) / ((this.arcItems.Count + this.isSubDir) + 1);
-                    if (rectangle3.Height < this.itemChSize.Height)
+                    brush.Color = this.vSet.colSelect;
+                    rect.Height = (this.pictBox.Height * this.LineNum) / ((this.arcItems.Count + this.isSubDir) + 1);
+                    if (rect.Height < this.itemChSize.Height)
                     {
-                        rectangle3.Height = this.itemChSize.Height;
-                        num = rectangle3.Height;
+                        rect.Height = this.itemChSize.Height;
+                        num = rect.Height;
                     }
-                    rectangle3.Y = ((this.pictBox.Height - num) * this.topLineItemPos) / ((this.arcItems.Count + this.isSubDir) + 1);
-                    this.g[this.curCanvas].FillRectangle(brush3, rectangle3);
+                    rect.Y = ((this.pictBox.Height - num) * this.topLineItemPos) / ((this.arcItems.Count + this.isSubDir) + 1);
+                    this.g[this.curCanvas].FillRectangle(brush, rect);
                 }
-                brush3.Dispose();
+                brush.Dispose();
             }
             else if ((this._currentMode == MODE_FIND_EXEC) || (this._currentMode == MODE_FIND_RESULT))
             {
-                Rectangle rectangle4 = new Rectangle(this.pictBox.Width - this.itemChSize.Width, 0, this.itemChSize.Width, this.pictBox.Height);
-                SolidBrush brush4 = new SolidBrush(this.vSet.colBack);
-                this.g[this.curCanvas].FillRectangle(brush4, rectangle4);
+                Rectangle rect = new Rectangle(this.pictBox.Width - this.itemChSize.Width, 0, this.itemChSize.Width, this.pictBox.Height);
+                SolidBrush brush = new SolidBrush(this.vSet.colBack);
+                this.g[this.curCanvas].FillRectangle(brush, rect);
                 if (this.LineNum < ((this.findFiles.Count + this.isSubDir) + 1))
                 {
-                    brush4.Color = this.vSet.colSelect;
-                    rectangle4.X = this.pictBox.Width - this.vSet.filesPadTop;
-                    rectangle4.Width = this.vSet.filesPadTop;
-                    rectangle4.Height = (this.pictBox.Height * this.LineNum) / ((this.findFiles.Count + this.isSubDir) + 1);
-                    if (rectangle4.Height < this.itemChSize.Height)
+                    brush.Color = this.vSet.colSelect;
+                    rect.X = this.pictBox.Width - this.vSet.filesPadTop;
+                    rect.Width = this.vSet.filesPadTop;
+                    rect.Height = (this.pictBox.Height * this.LineNum) / ((this.findFiles.Count + this.isSubDir) + 1);
+                    if (rect.Height < this.itemChSize.Height)
                     {
-                        rectangle4.Height = this.itemChSize.Height;
-                        num = rectangle4.Height;
+                        rect.Height = this.itemChSize.Height;
+                        num = rect.Height;
                     }
-                    rectangle4.Y = ((this.pictBox.Height - num) * this.topLineItemPos) / ((this.findFiles.Count + this.isSubDir) + 1);
-                    this.g[this.curCanvas].FillRectangle(brush4, rectangle4);
+                    rect.Y = ((this.pictBox.Height - num) * this.topLineItemPos) / ((this.findFiles.Count + this.isSubDir) + 1);
+                    this.g[this.curCanvas].FillRectangle(brush, rect);
                 }
-                brush4.Dispose();
+                brush.Dispose();
             }
         }
 
@@ -1941,15 +1941,15 @@ namespace FilerApp
             {
                 if ((pos >= this.isSubDir) && ((this.items.Count + this.isSubDir) > pos))
                 {
-                    int num2 = this.SelItems.IndexOf(this.items[pos - this.isSubDir]);
-                    if (num2 == -1)
+                    int index = this.SelItems.IndexOf(this.items[pos - this.isSubDir]);
+                    if (index == -1)
                     {
                         this.SelItems.Add(this.items[pos - this.isSubDir]);
                         this.drawSelect(pos, true, IntPtr.Zero);
                     }
                     else
                     {
-                        this.SelItems.RemoveAt(num2);
+                        this.SelItems.RemoveAt(index);
                         this.drawSelect(pos, false, IntPtr.Zero);
                     }
                 }
@@ -2088,8 +2088,8 @@ namespace FilerApp
             if (isSet)
             {
                 IntPtr hdc = this.g[this.curCanvas].GetHdc();
-                IntPtr hgdiobj = this.itemFont.ToHfont();
-                IntPtr ptr3 = SelectObject(hdc, hgdiobj);
+                IntPtr hFont = this.itemFont.ToHfont();
+                IntPtr oldFont = SelectObject(hdc, hFont);
                 SetTextColor(hdc, ColorTranslator.ToWin32(this.vSet.colSelect));
                 SetBkColor(hdc, ColorTranslator.ToWin32(this.vSet.colBack));
                 if (this._currentMode == MODE_ARCHIVE)
@@ -2116,7 +2116,7 @@ namespace FilerApp
                         }
                     }
                 }
-                DeleteObject(SelectObject(hdc, ptr3));
+                DeleteObject(SelectObject(hdc, oldFont));
                 this.g[this.curCanvas].ReleaseHdc(hdc);
             }
             else
@@ -2134,8 +2134,8 @@ namespace FilerApp
                 }
                 else
                 {
-                    Rectangle rectangle2 = new Rectangle(0, 0, this.itemChSize.Width * this.vSet.markLen, this.itemChSize.Height * this.LineNum);
-                    this.g[this.curCanvas].FillRectangle(brush, rectangle2);
+                    Rectangle rect = new Rectangle(0, 0, this.itemChSize.Width * this.vSet.markLen, this.itemChSize.Height * this.LineNum);
+                    this.g[this.curCanvas].FillRectangle(brush, rect);
                 }
                 brush.Dispose();
             }
@@ -2241,11 +2241,11 @@ namespace FilerApp
                 }
                 if (this.cursorPos < this.isSubDir)
                 {
-                    DirectoryInfo info2 = new DirectoryInfo(this.currentPath);
+                    DirectoryInfo info = new DirectoryInfo(this.currentPath);
                     FileName = "..";
                     size = -1L;
-                    time = info2.LastWriteTime;
-                    attr = info2.Attributes;
+                    time = info.LastWriteTime;
+                    attr = info.Attributes;
                 }
                 else
                 {
@@ -2271,11 +2271,11 @@ namespace FilerApp
                 Path = this.currentArcFile.FullName;
                 if (this.cursorPos < this.isSubDir)
                 {
-                    DirectoryInfo info3 = new DirectoryInfo(Path);
+                    DirectoryInfo info = new DirectoryInfo(Path);
                     FileName = "..";
                     size = -1L;
-                    time = info3.LastWriteTime;
-                    attr = info3.Attributes;
+                    time = info.LastWriteTime;
+                    attr = info.Attributes;
                 }
                 else
                 {
@@ -2769,11 +2769,11 @@ namespace FilerApp
             {
                 return DialogResult.Cancel;
             }
-            Form_SearchFiles files = new Form_SearchFiles(curDir);
-            files.StartPosition = FormStartPosition.Manual;
-            files.Top = (this.pictBox.Parent.Top + this.pictBox.Top) + this.vSet.ofstY;
-            files.Left = (this.pictBox.Parent.Left + this.pictBox.Left) + this.vSet.ofstX;
-            if (files.ShowDialog(this.pictBox.Parent) == DialogResult.OK)
+            Form_SearchFiles search = new Form_SearchFiles(curDir);
+            search.StartPosition = FormStartPosition.Manual;
+            search.Top = (this.pictBox.Parent.Top + this.pictBox.Top) + this.vSet.ofstY;
+            search.Left = (this.pictBox.Parent.Left + this.pictBox.Left) + this.vSet.ofstX;
+            if (search.ShowDialog(this.pictBox.Parent) == DialogResult.OK)
             {
                 this.findFilesLastPos = 0;
                 this.setHistCursorCurrent();
@@ -2781,7 +2781,7 @@ namespace FilerApp
                 this.setHistPath(MODE_FIND_RESULT, null);
                 this.findFiles.Clear();
                 this.findFilesDrawnNum = 0;
-                files.getResult(out this.findFilesStr, out this.findFilesTarget, out this.aSet.FindTargetPreSetting);
+                search.getResult(out this.findFilesStr, out this.findFilesTarget, out this.aSet.FindTargetPreSetting);
                 this.histFindFile.Set(this.findFilesStr);
                 this.findFilesPath = curDir;
                 this.showFiles(0);
@@ -2795,7 +2795,7 @@ namespace FilerApp
                 this.setHistPath(MODE_FIND_RESULT, curDir);
                 exec.Dispose();
             }
-            files.Dispose();
+            search.Dispose();
             return DialogResult.OK;
         }
 
@@ -2830,16 +2830,16 @@ namespace FilerApp
         {
             if (this._currentMode == MODE_NORMAL)
             {
-                Form_MsgBoxText viewer = new Form_MsgBoxText("フォルダ作成", "作成フォルダ名", "", -1, 0) {
+                Form_MsgBoxText text = new Form_MsgBoxText("フォルダ作成", "作成フォルダ名", "", -1, 0) {
                     StartPosition = FormStartPosition.Manual,
                     Top = (this.pictBox.Parent.Top + this.pictBox.Top) + this.vSet.ofstY,
                     Left = (this.pictBox.Parent.Left + this.pictBox.Left) + this.vSet.ofstX
                 };
-                if (viewer.ShowDialog(this.pictBox.Parent) == DialogResult.OK)
+                if (text.ShowDialog(this.pictBox.Parent) == DialogResult.OK)
                 {
-                    this.makeDir(viewer.getResult());
+                    this.makeDir(text.getResult());
                 }
-                viewer.Dispose();
+                text.Dispose();
             }
         }
 
@@ -2898,12 +2898,12 @@ namespace FilerApp
             }
             else if (wShift && !this.isDirectorySelected())
             {
-                Form_RenameNum num = new Form_RenameNum(this.SelItems.Count);
-                num.StartPosition = FormStartPosition.Manual;
-                num.Top = (this.pictBox.Parent.Top + this.pictBox.Top) + this.vSet.ofstY;
-                num.Left = (this.pictBox.Parent.Left + this.pictBox.Left) + this.vSet.ofstX;
-                DialogResult result = num.ShowDialog(this.pictBox.Parent);
-                num.Dispose();
+                Form_RenameNum renameNum = new Form_RenameNum(this.SelItems.Count);
+                renameNum.StartPosition = FormStartPosition.Manual;
+                renameNum.Top = (this.pictBox.Parent.Top + this.pictBox.Top) + this.vSet.ofstY;
+                renameNum.Left = (this.pictBox.Parent.Left + this.pictBox.Left) + this.vSet.ofstX;
+                DialogResult result = renameNum.ShowDialog(this.pictBox.Parent);
+                renameNum.Dispose();
                 if (result != DialogResult.OK)
                 {
                     return DialogResult.Cancel;
@@ -2942,9 +2942,9 @@ namespace FilerApp
                     list.StartPosition = FormStartPosition.Manual;
                     list.Top = (this.pictBox.Parent.Top + this.pictBox.Top) + this.vSet.ofstY;
                     list.Left = (this.pictBox.Parent.Left + this.pictBox.Left) + this.vSet.ofstX;
-                    DialogResult result2 = list.ShowDialog(this.pictBox.Parent);
+                    DialogResult listResult = list.ShowDialog(this.pictBox.Parent);
                     list.Dispose();
-                    if (result2 != DialogResult.OK)
+                    if (listResult != DialogResult.OK)
                     {
                         return this.showRenameDialog(wShift);
                     }
@@ -3062,9 +3062,9 @@ namespace FilerApp
                             ((FileInfo) tgt).MoveTo(str);
                         }
                     }
-                    catch (Exception exception2)
+                    catch (Exception exception)
                     {
-                        Form_MsgBox.Show((Form) this.pictBox.Parent, "名前変更に失敗しました" + Environment.NewLine + " >> " + exception2.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        Form_MsgBox.Show((Form) this.pictBox.Parent, "名前変更に失敗しました" + Environment.NewLine + " >> " + exception.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         flag = false;
                     }
                 }
@@ -3220,10 +3220,10 @@ namespace FilerApp
                         }
                         else if (Def.IsExist(Def.DIR, p, this.iSet.TH_IsExistTimeout))
                         {
-                            DirectoryInfo info2 = new DirectoryInfo(p);
+                            DirectoryInfo item = new DirectoryInfo(p);
                             lock (selItems)
                             {
-                                selItems.Add(info2);
+                                selItems.Add(item);
                             }
                         }
                     });
@@ -3428,12 +3428,12 @@ namespace FilerApp
             {
                 if ((this.SelItems.Count != 0) || (this.cursorPos >= this.isSubDir))
                 {
-                    string viewer = "マークファイル " + this.SelItems.Count.ToString() + " 項目";
+                    string name = "マークファイル " + this.SelItems.Count.ToString() + " 項目";
                     List<FileSystemInfo> selItems = new List<FileSystemInfo>();
                     if (this.SelItems.Count == 0)
                     {
                         selItems.Add(this.items[this.cursorPos - this.isSubDir]);
-                        viewer = this.items[this.cursorPos - this.isSubDir].Name;
+                        name = this.items[this.cursorPos - this.isSubDir].Name;
                     }
                     else
                     {
@@ -3522,7 +3522,7 @@ namespace FilerApp
                             ac = 2;
                         }
                     }
-                    Form_ChgAttr attr = new Form_ChgAttr(viewer, ro, hd, ss, ac);
+                    Form_ChgAttr attr = new Form_ChgAttr(name, ro, hd, ss, ac);
                     attr.StartPosition = FormStartPosition.Manual;
                     attr.Left = (this.pictBox.Parent.Left + this.pictBox.Left) + this.vSet.ofstX;
                     attr.Top = (this.pictBox.Parent.Top + this.pictBox.Top) + this.vSet.ofstY;
@@ -3611,10 +3611,10 @@ namespace FilerApp
                     };
                     if (stamp.ShowDialog(this.pictBox.Parent) == DialogResult.OK)
                     {
+                        DateTime date;
                         DateTime time;
-                        DateTime time2;
-                        stamp.getResult(out time, out time2);
-                        DateTime output = new DateTime(time.Year, time.Month, time.Day, time2.Hour, time2.Minute, time2.Second);
+                        stamp.getResult(out date, out time);
+                        DateTime output = new DateTime(date.Year, date.Month, date.Day, time.Hour, time.Minute, time.Second);
                         failNum = 0;
                         Parallel.ForEach<FileSystemInfo>(selItems, f =>
                         {
@@ -3732,11 +3732,11 @@ namespace FilerApp
                     }
                     if (tDir != null)
                     {
-                        flag = this.correctSelectedItemsCore(info.FullName, tDir + Path.DirectorySeparatorChar + info.Name, fromFiles, fromDirs, toFiles, toDirs);
+                        flag = this.collectSelectedItemsCore(info.FullName, tDir + Path.DirectorySeparatorChar + info.Name, fromFiles, fromDirs, toFiles, toDirs);
                     }
                     else
                     {
-                        flag = this.correctSelectedItemsCore(info.FullName, null, fromFiles, fromDirs, null, null);
+                        flag = this.collectSelectedItemsCore(info.FullName, null, fromFiles, fromDirs, null, null);
                     }
                 }
                 else
@@ -3758,10 +3758,10 @@ namespace FilerApp
             return flag;
         }
 
-        private bool correctSelectedItemsCore(string fDir, string tDir, List<FileInfo> fromFiles, List<DirectoryInfo> fromDirs, List<FileInfo> toFiles, List<DirectoryInfo> toDirs)
+        private bool collectSelectedItemsCore(string fDir, string tDir, List<FileInfo> fromFiles, List<DirectoryInfo> fromDirs, List<FileInfo> toFiles, List<DirectoryInfo> toDirs)
         {
             DirectoryInfo info = new DirectoryInfo(fDir);
-            foreach (FileInfo info2 in info.GetFiles())
+            foreach (FileInfo file in info.GetFiles())
             {
                 if (this.cancelCollectingSelectedItems)
                 {
@@ -3769,14 +3769,14 @@ namespace FilerApp
                 }
                 if (fromFiles != null)
                 {
-                    fromFiles.Add(info2);
+                    fromFiles.Add(file);
                 }
                 if (toFiles != null)
                 {
-                    toFiles.Add(new FileInfo(tDir + Path.DirectorySeparatorChar + info2.Name));
+                    toFiles.Add(new FileInfo(tDir + Path.DirectorySeparatorChar + file.Name));
                 }
             }
-            foreach (DirectoryInfo info3 in info.GetDirectories())
+            foreach (DirectoryInfo subDir in info.GetDirectories())
             {
                 if (this.cancelCollectingSelectedItems)
                 {
@@ -3784,22 +3784,22 @@ namespace FilerApp
                 }
                 if (fromDirs != null)
                 {
-                    fromDirs.Add(info3);
+                    fromDirs.Add(subDir);
                 }
                 if (toDirs != null)
                 {
-                    toDirs.Add(new DirectoryInfo(tDir + Path.DirectorySeparatorChar + info3.Name));
+                    toDirs.Add(new DirectoryInfo(tDir + Path.DirectorySeparatorChar + subDir.Name));
                 }
                 if (tDir != null)
                 {
-                    if (!this.correctSelectedItemsCore(info3.FullName, tDir + Path.DirectorySeparatorChar + info3.Name, fromFiles, fromDirs, toFiles, toDirs))
+                    if (!this.collectSelectedItemsCore(subDir.FullName, tDir + Path.DirectorySeparatorChar + subDir.Name, fromFiles, fromDirs, toFiles, toDirs))
                     {
                         return false;
                     }
                 }
                 else
                 {
-                    if (!this.correctSelectedItemsCore(info3.FullName, null, fromFiles, fromDirs, null, null))
+                    if (!this.collectSelectedItemsCore(subDir.FullName, null, fromFiles, fromDirs, null, null))
                     {
                         return false;
                     }
@@ -3857,14 +3857,14 @@ namespace FilerApp
         public static string getNumberedName(FileSystemInfo tgt)
         {
             string directoryName = Path.GetDirectoryName(tgt.FullName);
-            string str3 = tgt.Name.Substring(0, tgt.Name.Length - tgt.Extension.Length);
+            string body = tgt.Name.Substring(0, tgt.Name.Length - tgt.Extension.Length);
             string extension = tgt.Extension;
-            int num2;
+            int no;
             if ((tgt.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
             {
-                for (num2 = 0; num2 < 100; num2++)
+                for (no = 0; no < 100; no++)
                 {
-                    if (!Directory.Exists(((directoryName + Path.DirectorySeparatorChar + str3) + "(" + num2.ToString() + ")") + extension))
+                    if (!Directory.Exists(((directoryName + Path.DirectorySeparatorChar + body) + "(" + no.ToString() + ")") + extension))
                     {
                         break;
                     }
@@ -3872,17 +3872,17 @@ namespace FilerApp
             }
             else
             {
-                for (num2 = 0; num2 < 100; num2++)
+                for (no = 0; no < 100; no++)
                 {
-                    if (!File.Exists(((directoryName + Path.DirectorySeparatorChar + str3) + "(" + num2.ToString() + ")") + extension))
+                    if (!File.Exists(((directoryName + Path.DirectorySeparatorChar + body) + "(" + no.ToString() + ")") + extension))
                     {
                         break;
                     }
                 }
             }
-            if (num2 != 100)
+            if (no != 100)
             {
-                return (((directoryName + Path.DirectorySeparatorChar + str3) + "(" + num2.ToString() + ")") + extension);
+                return (((directoryName + Path.DirectorySeparatorChar + body) + "(" + no.ToString() + ")") + extension);
             }
             return tgt.FullName;
         }
@@ -3991,14 +3991,14 @@ namespace FilerApp
             {
                 funcs.Open(this.currentArcFile, Def.PASS_NONE, false);
                 funcs.SetExtractionOptions(false, true, true, false);
-                int index = funcs.CopyTo(this.arcItems[this.cursorPos - this.isSubDir].key, this.iSet.TempDataPath);
-                if (index == ArchFuncs.RET_CRYPT)
+                int ret = funcs.CopyTo(this.arcItems[this.cursorPos - this.isSubDir].key, this.iSet.TempDataPath);
+                if (ret == ArchFuncs.RET_CRYPT)
                 {
                     Form_MsgBox.Show((Form) this.pictBox.Parent, "パスワード付きのため閲覧できません", "確認", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
-                else if (index != ArchFuncs.RET_OK)
+                else if (ret != ArchFuncs.RET_OK)
                 {
-                    Form_MsgBox.Show((Form) this.pictBox.Parent, "圧縮ファイルからの取り出しに失敗しました :" + index.ToString(), "確認", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    Form_MsgBox.Show((Form) this.pictBox.Parent, "圧縮ファイルからの取り出しに失敗しました :" + ret.ToString(), "確認", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 else
                 {
@@ -4039,20 +4039,20 @@ namespace FilerApp
         public void changeCursorPos(Keys k, bool withShift = false, bool withCtrl = false)
         {
             int cursorPos = this.cursorPos;
-            int num2;
+            int lastPos;
             if (this._currentMode == MODE_NORMAL)
             {
-                num2 = (this.items.Count + this.isSubDir) - 1;
+                lastPos = (this.items.Count + this.isSubDir) - 1;
             }
             else if (this._currentMode == MODE_ARCHIVE)
             {
-                num2 = (this.arcItems.Count + this.isSubDir) - 1;
+                lastPos = (this.arcItems.Count + this.isSubDir) - 1;
             }
             else
             {
-                num2 = (this.findFiles.Count + this.isSubDir) - 1;
+                lastPos = (this.findFiles.Count + this.isSubDir) - 1;
             }
-            if (num2 >= 0)
+            if (lastPos >= 0)
             {
                 switch (k)
                 {
@@ -4081,18 +4081,18 @@ namespace FilerApp
                     case Keys.Next:
                         if ((this._currentMode == MODE_NORMAL) && !this.vSet.singleColUse)
                         {
-                            if ((this.cursorPos + (this.LineNum * this.partShownColumns)) > num2)
+                            if ((this.cursorPos + (this.LineNum * this.partShownColumns)) > lastPos)
                             {
-                                this.moveCursor(num2);
+                                this.moveCursor(lastPos);
                             }
                             else
                             {
                                 this.moveCursor(this.cursorPos + (this.LineNum * this.partShownColumns));
                             }
                         }
-                        else if ((this.cursorPos + (this.LineNum - 1)) > num2)
+                        else if ((this.cursorPos + (this.LineNum - 1)) > lastPos)
                         {
-                            this.moveCursor(num2);
+                            this.moveCursor(lastPos);
                         }
                         else
                         {
@@ -4124,13 +4124,13 @@ namespace FilerApp
                                 }
                                 else if (this.isChangeCursorStart)
                                 {
-                                    if (((this.LineNum * (this.allItemColumnNum - 1)) + this.cursorPos) < num2)
+                                    if (((this.LineNum * (this.allItemColumnNum - 1)) + this.cursorPos) < lastPos)
                                     {
                                         this.moveCursor((this.LineNum * (this.allItemColumnNum - 1)) + this.cursorPos);
                                     }
                                     else
                                     {
-                                        this.moveCursor(num2);
+                                        this.moveCursor(lastPos);
                                     }
                                 }
                             }
@@ -4155,7 +4155,7 @@ namespace FilerApp
                         }
                         if (withCtrl)
                         {
-                            this.moveCursor(num2);
+                            this.moveCursor(lastPos);
                         }
                         else
                         {
@@ -4164,7 +4164,7 @@ namespace FilerApp
                                 this.changeColumnShowItem(true);
                                 return;
                             }
-                            if ((this.cursorPos + this.LineNum) > num2)
+                            if ((this.cursorPos + this.LineNum) > lastPos)
                             {
                                 if (((this.cursorPos / this.LineNum) == (this.allItemColumnNum - 1)) && !withShift)
                                 {
@@ -4175,7 +4175,7 @@ namespace FilerApp
                                 }
                                 else
                                 {
-                                    this.moveCursor(num2);
+                                    this.moveCursor(lastPos);
                                 }
                             }
                             else
@@ -4195,7 +4195,7 @@ namespace FilerApp
                     case Keys.Down:
                         if (!withCtrl)
                         {
-                            if (this.cursorPos == num2)
+                            if (this.cursorPos == lastPos)
                             {
                                 if (this.isChangeCursorStart && !withShift)
                                 {
@@ -4213,7 +4213,7 @@ namespace FilerApp
                         }
                         else
                         {
-                            this.moveCursor(num2);
+                            this.moveCursor(lastPos);
                         }
                         break;
 
@@ -4224,7 +4224,7 @@ namespace FilerApp
                             {
                                 if (this.isChangeCursorStart && !withShift)
                                 {
-                                    this.moveCursor(num2);
+                                    this.moveCursor(lastPos);
                                 }
                             }
                             else
@@ -4250,18 +4250,18 @@ namespace FilerApp
         public void changeCursorPos(Point p, bool withShift = false, bool withCtrl = false)
         {
             int cursorPos = this.cursorPos;
-            int num2 = this.point2pos(p);
-            if (num2 != -1)
+            int pos = this.point2pos(p);
+            if (pos != -1)
             {
-                this.moveCursor(num2);
+                this.moveCursor(pos);
                 if (withCtrl)
                 {
-                    this.selectItem(num2);
+                    this.selectItem(pos);
                 }
                 else if (withShift)
                 {
-                    int min = Math.Min(cursorPos, num2);
-                    int max = Math.Max(cursorPos, num2);
+                    int min = Math.Min(cursorPos, pos);
+                    int max = Math.Max(cursorPos, pos);
                     for (int i = min; i <= max; i++)
                     {
                         this.selectItem(i);
@@ -4596,29 +4596,29 @@ namespace FilerApp
                 }
                 if ((this.SelItems.Count != 0) || (this.cursorPos >= this.isSubDir))
                 {
-                    List<FileSystemInfo> list = new List<FileSystemInfo>();
+                    List<FileSystemInfo> selItems = new List<FileSystemInfo>();
                     if (this.SelItems.Count == 0)
                     {
-                        list.Add(this.items[this.cursorPos - this.isSubDir]);
+                        selItems.Add(this.items[this.cursorPos - this.isSubDir]);
                     }
                     else
                     {
-                        list.AddRange(this.SelItems);
+                        selItems.AddRange(this.SelItems);
                     }
-                    List<FileInfo> list2 = new List<FileInfo>();
-                    foreach (FileSystemInfo info in list)
+                    List<FileInfo> files = new List<FileInfo>();
+                    foreach (FileSystemInfo info in selItems)
                     {
                         if ((info.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
                         {
-                            List<FileInfo> list4 = new List<FileInfo>(((DirectoryInfo) info).GetFiles("*", SearchOption.TopDirectoryOnly));
-                            list2.AddRange(from a in list4 orderby a.Name select a);
+                            List<FileInfo> dirFiles = new List<FileInfo>(((DirectoryInfo) info).GetFiles("*", SearchOption.TopDirectoryOnly));
+                            files.AddRange(from a in dirFiles orderby a.Name select a);
                         }
                         else
                         {
-                            list2.Add((FileInfo) info);
+                            files.Add((FileInfo) info);
                         }
                     }
-                    if (list2.Count != 0)
+                    if (files.Count != 0)
                     {
                         StringBuilder builder = new StringBuilder();
                         int length = this.currentPath.Length;
@@ -4627,10 +4627,10 @@ namespace FilerApp
                             length++;
                         }
                         builder.Append("-M");
-                        for (int i = 0; i < list2.Count; i++)
+                        for (int i = 0; i < files.Count; i++)
                         {
                             builder.Append(" \"");
-                            builder.Append(list2[i].FullName.Substring(length));
+                            builder.Append(files[i].FullName.Substring(length));
                             builder.Append("\"");
                         }
                         Def.execProgram((Form) this.pictBox.Parent, Assembly.GetEntryAssembly().Location, builder.ToString(), this.currentPath);
@@ -4793,10 +4793,10 @@ namespace FilerApp
         {
             if (!(this.pictBoxSize == this.pictBox.Size))
             {
-                int dPI = Def.getDPI(this.pictBox.Handle);
-                if (this.nowDpi != dPI)
+                int dpi = Def.getDPI(this.pictBox.Handle);
+                if (this.nowDpi != dpi)
                 {
-                    this.nowDpi = dPI;
+                    this.nowDpi = dpi;
                 }
                 else
                 {
