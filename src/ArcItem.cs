@@ -1,4 +1,3 @@
-using SC = SharpCompress;
 using SCA = SharpCompress.Archives;
 
 namespace FilerApp {
@@ -34,8 +33,8 @@ namespace FilerApp {
 
       key = org.FullName;
       size = org.Length;
-      time = (org.LastWriteTime).DateTime;
-      isDir = (org.FullName.Replace('\\', '/').EndsWith("/", System.StringComparison.Ordinal)) ? true : false;
+      time = org.LastWriteTime.DateTime;
+      isDir = org.FullName.Replace('\\', '/').EndsWith("/", System.StringComparison.Ordinal);
       isCrypt = false;
       attr = (System.IO.FileAttributes)org.ExternalAttributes;
 

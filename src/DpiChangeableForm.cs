@@ -77,7 +77,7 @@ namespace FilerApp
 				// 横方向だけを可変できる
 				sz = new Size(0, this.reqWSize.Height); // 幅 0 : 制限なし
 				this.MaximumSize = sz;
-                this.MinimumSize = sz; ;
+                this.MinimumSize = sz;
             } else
             {
                 // 固定

@@ -106,7 +106,6 @@ namespace FilerApp
         private static extern uint SetBkColor(IntPtr hdc, int crColor);
         public FileWindowInfo(PictureBox p, string path, bool isChild = false)
         {
-            this.aSet = AppSetting.instance;
             this.FileNameEnc = Encoding.GetEncoding("Shift_JIS", new EncoderReplacementFallback("??"), new DecoderReplacementFallback(""));
             this.items = new List<FileSystemInfo>();
             this.itemDirs = new List<DirectoryInfo>();
@@ -384,7 +383,7 @@ namespace FilerApp
             {
                 this.itemFont.Dispose();
             }
-            this.itemFont = new Font(this.vSet.itemFontName, (float) (((this.vSet.itemFontSize * this.nowDpi) / this.sysDpi)));
+            this.itemFont = new Font(this.vSet.itemFontName, (this.vSet.itemFontSize * this.nowDpi) / this.sysDpi);
             Bitmap image = new Bitmap(100, 100);
             Graphics graphics = Graphics.FromImage(image);
             this.itemChSize = Size.Ceiling(graphics.MeasureString("A", this.itemFont, 100, StringFormat.GenericTypographic));
@@ -535,8 +534,7 @@ namespace FilerApp
             }
             else
             {
-                Form owner = (Form) this.pictBox.Parent;
-                Form_MsgBox.Show(owner, "指定されたパスが見つかりません" + Environment.NewLine + path, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                Form_MsgBox.Show((Form) this.pictBox.Parent, "指定されたパスが見つかりません" + Environment.NewLine + path, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             return num;
         }
@@ -1875,8 +1873,7 @@ namespace FilerApp
                 this.pictBox.Image = this.canvas[this.curCanvas];
                 if (this.isMainWin)
                 {
-                    MainForm parent = (MainForm) this.pictBox.Parent;
-                    parent.updateCurFileInfo();
+                    ((MainForm) this.pictBox.Parent).updateCurFileInfo();
                 }
             }
             return this.incSerchMatchList.Count;
@@ -1910,8 +1907,7 @@ namespace FilerApp
                     this.pictBox.Image = this.canvas[this.curCanvas];
                     if (this.isMainWin)
                     {
-                        MainForm parent = (MainForm) this.pictBox.Parent;
-                        parent.updateCurFileInfo();
+                        ((MainForm) this.pictBox.Parent).updateCurFileInfo();
                     }
                     break;
                 }
@@ -2612,7 +2608,7 @@ namespace FilerApp
 
         private void removeHistPath(int mode, string path)
         {
-            for (int i = 0; i < this.histPath.Count<HistPathData>(); i++)
+            for (int i = 0; i < this.histPath.Count; i++)
             {
                 if ((this.histPath[i].mode == mode) && (this.histPath[i].path == path))
                 {
@@ -3114,9 +3110,8 @@ namespace FilerApp
                 Left = (this.pictBox.Parent.Left + this.pictBox.Left) + this.vSet.ofstX,
                 Top = (this.pictBox.Parent.Top + this.pictBox.Top) + this.vSet.ofstY
             };
-            DialogResult dialogResult = folder.ShowDialog(this.pictBox.Parent);
-            result = dialogResult;
-            if (dialogResult == DialogResult.OK)
+            result = folder.ShowDialog(this.pictBox.Parent);
+            if (result == DialogResult.OK)
             {
                 tDir = new DirectoryInfo(folder.result()).FullName;
                 List<FileInfo> fromFiles = new List<FileInfo>();
@@ -3174,9 +3169,8 @@ namespace FilerApp
                 Left = (this.pictBox.Parent.Left + this.pictBox.Left) + this.vSet.ofstX,
                 Top = (this.pictBox.Parent.Top + this.pictBox.Top) + this.vSet.ofstY
             };
-            DialogResult dialogResult = folder.ShowDialog(this.pictBox.Parent);
-            DialogResult result = dialogResult;
-            if (dialogResult == DialogResult.OK)
+            DialogResult result = folder.ShowDialog(this.pictBox.Parent);
+            if (result == DialogResult.OK)
             {
                 string tDir = new DirectoryInfo(folder.result()).FullName;
                 Form_CopyProgress progress = new Form_CopyProgress(5, this.currentPath, selItems, this.currentArcFile, tDir) {
@@ -3198,8 +3192,7 @@ namespace FilerApp
         {
             if (this._currentMode == MODE_NORMAL)
             {
-                Form owner = (Form) this.pictBox.Parent;
-                if (Form_MsgBox.Show(owner, "ファイルを " + this.currentPath + " にコピーします" + Environment.NewLine + "よろしいですか？", "Drag & Drop", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.No)
+                if (Form_MsgBox.Show((Form) this.pictBox.Parent, "ファイルを " + this.currentPath + " にコピーします" + Environment.NewLine + "よろしいですか？", "Drag & Drop", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.No)
                 {
                     string tDir = this.currentPath;
                     List<FileInfo> fromFiles = new List<FileInfo>();
@@ -3323,9 +3316,8 @@ namespace FilerApp
                 Left = (this.pictBox.Parent.Left + this.pictBox.Left) + this.vSet.ofstX,
                 Top = (this.pictBox.Parent.Top + this.pictBox.Top) + this.vSet.ofstY
             };
-            DialogResult dialogResult = folder.ShowDialog(this.pictBox.Parent);
-            result = dialogResult;
-            if (dialogResult == DialogResult.OK)
+            result = folder.ShowDialog(this.pictBox.Parent);
+            if (result == DialogResult.OK)
             {
                 tDir = new DirectoryInfo(folder.result()).FullName;
                 if (tDir.EndsWith(":"))

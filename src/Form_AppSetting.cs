@@ -28,9 +28,7 @@ namespace FilerApp
             txt_EditorPath.Text = aSet.EditorPath;
             txt_EditorOption.Text = aSet.EditorOption;
             chk_EditorOp.Checked = aSet.isEditorOpEdit;
-            int num = aSet.OverWriteType;
-
-            switch (num)
+            switch (aSet.OverWriteType)
             {
                 case Def.OVERWRITE_TYPE_TIMESTAMP:
                     radio_Type_TimeStamp.Checked = true;
@@ -45,14 +43,13 @@ namespace FilerApp
                     radio_Type_AddNumber.Checked = true;
                     break;
                 case Def.OVERWRITE_TYPE_NO:
-                    radio_Type_No.Checked = true; ;
+                    radio_Type_No.Checked = true;
                     break;
                 default:
                     radio_Type_TimeStamp.Checked = true;
                     break;
             }
-            num = aSet.OverWriteMode;
-            switch (num)
+            switch (aSet.OverWriteMode)
             {
                 case Def.OVERWRITE_MODE_SAME:
                     {
@@ -71,8 +68,7 @@ namespace FilerApp
                     }
             }
 
-            num = aSet.OverWriteAttr;
-            switch (num)
+            switch (aSet.OverWriteAttr)
             {
                 case Def.OVERWRITE_ATTR_SAME:
                     {
