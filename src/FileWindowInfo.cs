@@ -391,6 +391,12 @@ namespace FilerApp
             image.Dispose();
         }
 
+        // 一覧に1行を表示するのに要る高さ (上下の余白込み)
+        public int getListMinHeight()
+        {
+            return this.itemChSize.Height + this.vSet.filesPadTop * 2;
+        }
+
         public void updateCanvas()
         {
             if (!this.pictBox.Size.IsEmpty)
@@ -2606,25 +2612,25 @@ namespace FilerApp
             }
         }
 
-        private void removeHistPath(int mode, string path)
+        // 開けなかった履歴を除き、ポインタは表示中のままの項目に戻す
+        private void removeHistPath(int mode, string path, HistPathData shown)
         {
             for (int i = 0; i < this.histPath.Count; i++)
             {
                 if ((this.histPath[i].mode == mode) && (this.histPath[i].path == path))
                 {
                     this.histPath.RemoveAt(i);
-                    // 履歴ポインタは同じ項目を指したまま、末尾を越えない
-                    if ((i < this.histPathPtr) || ((this.histPathPtr >= this.histPath.Count) && (this.histPathPtr > 0)))
-                    {
-                        this.histPathPtr--;
-                    }
                     i--;
                 }
             }
+            this.histPathPtr = Math.Max(0, this.histPath.IndexOf(shown));
         }
 
-        private void gotoHistPath(HistPathData hist)
+        private void gotoHistPath(int pos)
         {
+            HistPathData hist = this.histPath[pos];
+            HistPathData shown = this.histPath[this.histPathPtr];
+            this.histPathPtr = pos;
             this.setHistCursorCurrent();
             if (hist.mode == MODE_FIND_RESULT)
             {
@@ -2636,7 +2642,7 @@ namespace FilerApp
                 FileInfo arcFile = new FileInfo(hist.path);
                 if (!this.updateFilesArc(arcFile))
                 {
-                    this.removeHistPath(hist.mode, hist.path);
+                    this.removeHistPath(hist.mode, hist.path, shown);
                     return;
                 }
                 this._currentMode = MODE_ARCHIVE;
@@ -2646,7 +2652,7 @@ namespace FilerApp
             {
                 if (this.updateFiles(hist.path, Def.LIST_HIST_TIME) == 0)
                 {
-                    this.removeHistPath(hist.mode, hist.path);
+                    this.removeHistPath(hist.mode, hist.path, shown);
                     return;
                 }
                 this._currentMode = MODE_NORMAL;
@@ -2661,8 +2667,7 @@ namespace FilerApp
             {
                 return false;
             }
-            this.histPathPtr = pos;
-            this.gotoHistPath(this.histPath[this.histPathPtr]);
+            this.gotoHistPath(pos);
             return true;
         }
 
@@ -2672,13 +2677,13 @@ namespace FilerApp
             {
                 if (this.hasHistPathBack())
                 {
-                    this.gotoHistPath(this.histPath[++this.histPathPtr]);
+                    this.gotoHistPath(this.histPathPtr + 1);
                     return true;
                 }
             }
             else if (this.hasHistPathNext())
             {
-                this.gotoHistPath(this.histPath[--this.histPathPtr]);
+                this.gotoHistPath(this.histPathPtr - 1);
                 return true;
             }
             return false;

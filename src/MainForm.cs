@@ -113,7 +113,8 @@ namespace FilerApp
             this.btn_Setting.SetBounds(w - Def.LAY_MARGIN_WIN_X - lineH * 4, Def.LAY_DRVBTN_Y, lineH * 4, lineH + Def.LAY_MARGIN_TXT_Y * 2);
             this.label_Path.SetBounds(this.btn_Next.Right + Def.LAY_MARGIN_WIN_X, Def.LAY_DRVBTN_Y + Def.LAY_MARGIN_TXT_Y / 2, this.btn_Setting.Left - this.btn_Next.Right - Def.LAY_MARGIN_WIN_X * 2, lineH + Def.LAY_MARGIN_COMP);
             int top = this.btn_Back.Bottom + Def.LAY_MARGIN_COMP;
-            int infoTop = h - (lineH + Def.LAY_MARGIN_COMP) * 2 - Def.LAY_MARGIN_TXT_Y;
+            // 低いウィンドウでも一覧には1行分を残し、情報行はその下へ
+            int infoTop = Math.Max(top + this.fileWin.getListMinHeight() + Def.LAY_MARGIN_COMP, h - (lineH + Def.LAY_MARGIN_COMP) * 2 - Def.LAY_MARGIN_TXT_Y);
             int left = drvWidth + Def.LAY_DRVBTN_X;
             this.pictBox.SetBounds(left, top, Math.Max(1, w - left - Def.LAY_MARGIN_COMP), Math.Max(1, infoTop - top - Def.LAY_MARGIN_COMP));
             this.label_Info.SetBounds(Def.LAY_MARGIN_WIN_X, infoTop, w - Def.LAY_MARGIN_WIN_X * 2, lineH + Def.LAY_MARGIN_COMP);

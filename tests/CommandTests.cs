@@ -73,6 +73,36 @@ namespace FilerApp.Tests
                 Ui.Expect<Form_SelectFolder>(f => { Ui.Get<ComboBox>(f, "cmb_Folder").Text = b; Ui.Click(f, "btn_OK"); });
                 Ui.Key(main, Keys.G);
                 Assert.Equal(b, fw.getCurrentFolder());
+
+                // the folder before the one shown is gone: after its message the history goes on from the folder
+                // shown, whether "[" stepped to it or it was picked from the list of "<"
+                foreach (string mid in new[] { a, b })
+                {
+                    Directory.CreateDirectory(gone);
+                    foreach (string path in new[] { mid, gone, dir })
+                    {
+                        Ui.Expect<Form_SelectFolder>(f => { Ui.Get<ComboBox>(f, "cmb_Folder").Text = path; Ui.Click(f, "btn_OK"); });
+                        Ui.Key(main, Keys.G);
+                    }
+                    Directory.Delete(gone);
+                    Ui.ExpectMsg(DialogResult.OK);
+                    if (mid == a)
+                    {
+                        Ui.Key(main, Keys.OemOpenBrackets);
+                    }
+                    else
+                    {
+                        callHandler(main, "btn_Hist_MouseUp", Ui.Get<Button>(main, "btn_Back"), new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0));
+                        menu = Ui.Get<ContextMenuStrip>(main, "contextMenu_Hist");
+                        last = menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == gone);
+                        menu.Close();
+                        last.PerformClick();
+                    }
+                    Assert.Equal(dir, fw.getCurrentFolder());
+                    Assert.False(Ui.Get<Button>(main, "btn_Next").Enabled);
+                    Ui.Key(main, Keys.OemOpenBrackets);
+                    Assert.Equal(mid, fw.getCurrentFolder());
+                }
                 main.Close();
             });
         }

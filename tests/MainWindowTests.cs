@@ -80,6 +80,11 @@ namespace FilerApp.Tests
                 Application.DoEvents();
                 Size small = pict.Size;
                 Assert.True(pict.Image.Width >= small.Width && pict.Image.Height >= small.Height);
+                // a window lower than one row: the list keeps one row and the cursor still moves
+                main.ClientSize = new Size(500, 20);
+                Application.DoEvents();
+                Ui.Key(main, Keys.Down);
+                Assert.Equal("f00.txt", Ui.CursorName(Ui.FileWin(main)));
                 main.ClientSize = new Size(900, 600);
                 Application.DoEvents();
                 Assert.True(pict.Width > small.Width && pict.Height > small.Height);
